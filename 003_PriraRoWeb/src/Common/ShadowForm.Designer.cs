@@ -1,0 +1,46 @@
+namespace PriraRo.Web.Common
+{
+    partial class ShadowForm
+    {
+        private System.ComponentModel.IContainer components = null;
+        public System.Windows.Forms.Panel panelTop;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.panelTop = new System.Windows.Forms.Panel();
+            this.SuspendLayout();
+            // 
+            // panelTop
+            // 
+            this.panelTop.BackColor = System.Drawing.Color.FromArgb(255, 145, 0);
+            this.panelTop.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelTop.Location = new System.Drawing.Point(0, 0);
+            this.panelTop.Name = "panelTop";
+            this.panelTop.Size = new System.Drawing.Size(284, 5);
+            this.panelTop.TabIndex = 1;
+            // 
+            // ShadowForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.FromArgb(251, 251, 251);
+            this.ClientSize = new System.Drawing.Size(284, 261);
+            this.Controls.Add(this.panelTop);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.MinimumSize = new System.Drawing.Size(1, 1);
+            this.Name = "ShadowForm";
+            this.Text = "ShadowForm";
+            this.Load += new System.EventHandler(this.IrregularForm_Load);
+            this.ResumeLayout(false);
+        }
+    }
+}
