@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 
 namespace SelveRel.Utils
 {
@@ -35,6 +36,16 @@ namespace SelveRel.Utils
                 return ret;
             }
             return text.ToInt() != 0;
+        }
+
+        public static string ToJson(this object value)
+        {
+            return JsonConvert.SerializeObject(value);
+        }
+
+        public static T FromJsonTo<T>(this string json)
+        {
+            return JsonConvert.DeserializeObject<T>(json);
         }
     }
 }
