@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using Newtonsoft.Json;
 
 namespace SelveRel.Utils
@@ -36,6 +37,42 @@ namespace SelveRel.Utils
                 return ret;
             }
             return text.ToInt() != 0;
+        }
+
+        public static long ToLong(this object value)
+        {
+            long ret;
+            long.TryParse(value.ToStringByCheck(), out ret);
+            return ret;
+        }
+
+        public static double ToDouble(this object value)
+        {
+            double ret;
+            double.TryParse(value.ToStringByCheck(), out ret);
+            return ret;
+        }
+
+        /// <summary>
+        /// 浏览器中该地址的 Cookie（name=value; name2=value2）
+        /// </summary>
+        public static string GetCookies(string url)
+        {
+            int size = 4096;
+            StringBuilder data = new StringBuilder(size);
+            if (!Win32API.InternetGetCookie(url, null, data, ref size))
+            {
+                if (size <= 4096)
+                {
+                    return string.Empty;
+                }
+                data = new StringBuilder(size);
+                if (!Win32API.InternetGetCookie(url, null, data, ref size))
+                {
+                    return string.Empty;
+                }
+            }
+            return data.ToString();
         }
 
         public static string ToJson(this object value)

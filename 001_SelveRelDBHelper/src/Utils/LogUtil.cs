@@ -20,6 +20,11 @@ namespace SelveRel.Utils
             Write("Err", message, detail);
         }
 
+        public static void WriteDebugLog(string message)
+        {
+            Write("Debug", message, string.Empty);
+        }
+
         private static void Write(string kind, string message, string detail)
         {
             try

@@ -1,0 +1,9 @@
+using System;
+
+namespace SelveRel.AssistFoundation.ExtendedWebBrowser2
+{
+    public class TextChangedEventArgs : EventArgs
+    {
+        public string Text { get; set; }
+    }
+}

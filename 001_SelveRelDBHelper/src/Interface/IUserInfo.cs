@@ -1,0 +1,13 @@
+namespace SelveRel.Interface
+{
+    public interface IUserInfo
+    {
+        string UserName { get; set; }
+
+        string Password { get; set; }
+
+        string UserAgent { get; set; }
+
+        string EMail { get; set; }
+    }
+}
