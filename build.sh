@@ -4,6 +4,6 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build PriraRo.sln -nologo -v q
 if [ "${1:-}" = test ]; then
-  packages="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')"
-  MONO_IOMAP=all xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" tests/bin/Debug/net48/Tests.dll -noshadow
+  cd tests/bin/Debug/net48
+  MONO_IOMAP=all Temp=/tmp xvfb-run -a -s "-screen 0 1600x900x24" mono --debug xunit.console.exe Tests.dll -noshadow
 fi

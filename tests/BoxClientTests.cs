@@ -22,7 +22,7 @@ namespace Tests
         {
             Port = FreePort();
             HttpPort = FreePort();
-            Server = new BoxServer.Server(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"), "http://127.0.0.1:" + HttpPort);
+            Server = new BoxServer.Server(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/BoxServer/data.json"), "http://127.0.0.1:" + HttpPort);
             Server.Start(new[] { Port }, HttpPort);
         }
 

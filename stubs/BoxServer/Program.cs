@@ -1,6 +1,8 @@
 /*
  * Starts the box server stand-in (Server.cs): BoxServer.exe [--data data.json] [--port N]... [--http N] [--http-base URL]
- * Without --port it listens on every port of data.json's Ports, which are the ports FormLogin.SelectServer names.
+ * The data file defaults to stubs/BoxServer/data.json (three folders above bin/Debug/net48); its files/ folder and
+ * the folders its Zips name are found beside it. Without --port it listens on every port of data.json's Ports,
+ * which are the ports FormLogin.SelectServer names.
  */
 using System;
 using System.Collections.Generic;
@@ -15,7 +17,7 @@ namespace BoxServer
     {
         public static int Main(string[] args)
         {
-            string dataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json");
+            string dataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../data.json");
             List<int> ports = new List<int>();
             int http = 0;
             string httpBase = null;

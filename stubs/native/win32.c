@@ -4,7 +4,8 @@
  * libshell32.so, libwininet.so and liburlmon.so (Directory.Build.targets). There are no native
  * windows here: window lookups find nothing, messages and hot keys are accepted and dropped, and
  * ShellExecute starts nothing. wininet's cookie store is kept in memory for the process, so cookies
- * set through InternetSetCookie are read back by InternetGetCookie.
+ * set through InternetSetCookie are read back by InternetGetCookie; urlmon keeps the session's
+ * User-Agent the same way.
  */
 #include <pthread.h>
 #include <stdlib.h>
@@ -12,6 +13,7 @@
 #include <string.h>
 
 typedef struct { int left, top, right, bottom; } RECT;
+static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 
 /* user32 */
 int SendMessage(void *hwnd, int msg, void *wparam, void *lparam) { return 0; }
@@ -28,13 +30,33 @@ int SetClassLong(void *hwnd, int index, int value) { return 0; }
 /* shell32: 2 is ERROR_FILE_NOT_FOUND, as nothing can be started */
 void *ShellExecute(void *hwnd, const char *op, const char *file, const char *params, const char *dir, int show) { return (void *)2; }
 
-/* urlmon */
-int UrlMkSetSessionOption(int option, void *buffer, int length, int reserved) { return 0; }
+/* urlmon: the session's User-Agent */
+static char agent[1024] = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 6.1)";
+int UrlMkSetSessionOption(int option, const char *buffer, int length, int reserved)
+{
+    if (option == 0x10000001 && buffer) {
+        pthread_mutex_lock(&lock);
+        snprintf(agent, sizeof agent, "%.*s", length, buffer);
+        pthread_mutex_unlock(&lock);
+    }
+    return 0;
+}
+int ObtainUserAgentString(int option, char *out, int *size)
+{
+    int ok = -1;
+    pthread_mutex_lock(&lock);
+    if (out && size && *size > (int)strlen(agent)) {
+        strcpy(out, agent);
+        *size = (int)strlen(agent) + 1;
+        ok = 0;
+    }
+    pthread_mutex_unlock(&lock);
+    return ok;
+}
 
 /* wininet: cookies by host */
 typedef struct cookie { char *host, *name, *value; struct cookie *next; } cookie;
 static cookie *jar;
-static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 
 static char *host_of(const char *url)
 {

@@ -1,3 +1,4 @@
+using AppMain.Assist;
 using PriraRo.Web.UI;
 using PriraRo.Web.Vo;
 using SelveRel.Utils;

@@ -26,6 +26,14 @@ namespace SelveRel.AssistFoundation.ExtendedWebBrowser2
             get { return ActiveXInstance; }
         }
 
+        /// <summary>
+        /// 当前页面；未加载页面时（没有浏览器内核时也一样）脚本调用不做任何事
+        /// </summary>
+        public new BrowserDocument Document
+        {
+            get { return new BrowserDocument(base.Document); }
+        }
+
         protected override void OnNavigating(WebBrowserNavigatingEventArgs e)
         {
             BrowserExtendedNavigatingEventArgs args = new BrowserExtendedNavigatingEventArgs(e.Url, UrlContext.None);

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace SelveRel.AssistFoundation
+namespace SelveRel.Utils
 {
     /// <summary>
     /// WM_COPYDATA 的数据

@@ -1,0 +1,9 @@
+namespace PriraRo.Web.Utils
+{
+    public static class RegeditUtils
+    {
+        public static void SetBrowserEmulation(string exeFile)
+        {
+        }
+    }
+}
