@@ -34,7 +34,7 @@ namespace AppMain.Assist
             // 10018.
             var assistUse = new AssistUse
             {
-                UserName = assistCenter.assistUse.Account,
+                UserName = assistCenter.assistUse.UserName,
                 BoxName = assistCenter.assistUse.BoxName,
                 GameAssistName = assistCenter.assistUse.GameAssistName,
                 ConfigID = assistCenter.assistUse.ConfigID,

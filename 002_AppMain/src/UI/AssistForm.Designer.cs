@@ -20,6 +20,7 @@ namespace AppMain.UI
             this.MainMenu = new System.Windows.Forms.MenuStrip();
             this.保存登录信息ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.清除登录信息ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.设置ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.HideMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.resToolsToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.测试1ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -39,6 +40,7 @@ namespace AppMain.UI
             this.MainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.保存登录信息ToolStripMenuItem,
             this.清除登录信息ToolStripMenuItem,
+            this.设置ToolStripMenuItem,
             this.HideMenuItem,
             this.隐藏ToolStripMenuItem});
             this.MainMenu.Location = new System.Drawing.Point(0, 0);
@@ -60,6 +62,13 @@ namespace AppMain.UI
             this.清除登录信息ToolStripMenuItem.Size = new System.Drawing.Size(92, 21);
             this.清除登录信息ToolStripMenuItem.Text = "清除登录信息";
             this.清除登录信息ToolStripMenuItem.Click += new System.EventHandler(this.清除登录信息ToolStripMenuItem_Click);
+            // 
+            // 设置ToolStripMenuItem
+            // 
+            this.设置ToolStripMenuItem.Name = "设置ToolStripMenuItem";
+            this.设置ToolStripMenuItem.Size = new System.Drawing.Size(44, 21);
+            this.设置ToolStripMenuItem.Text = "设置";
+            this.设置ToolStripMenuItem.Click += new System.EventHandler(this.设置ToolStripMenuItem_Click);
             // 
             // HideMenuItem
             // 
@@ -191,5 +200,6 @@ namespace AppMain.UI
         private System.Windows.Forms.ToolStripMenuItem 隐藏ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 保存登录信息ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 清除登录信息ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 设置ToolStripMenuItem;
     }
 }
