@@ -1,0 +1,335 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using AppMain.Assist;
+using AppMain.Configure;
+using AppMain.UI;
+using SelveRel.AssistFoundation;
+using SelveRel.DBHelper;
+using SelveRel.Interface;
+using SelveRel.Interface.Default;
+using SelveRel.Utils;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>AppMain started as the box starts it (Program.Main with an OpenGameInfo) against a fresh box server stand-in per test.</summary>
+    public class AppMainTests : IDisposable
+    {
+        private readonly BoxServerFixture server = new BoxServerFixture();
+        private Thread ui;
+
+        private static string Store
+        {
+            get { return Path.Combine(Application.StartupPath, "GameFile", "PlugInterface"); }
+        }
+
+        private MainForm Run(string configId, bool useIE, int port = 0, bool wait = true)
+        {
+            if (!File.Exists(Store))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Store));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BoxFile", "PlugInterface"), Store);
+            }
+            new DBHelp(Store, "MGame").InserRunData(DBHelpTests.Configs(configId));
+            var ogi = new OpenGameInfo { GameName = "MGame", ConfigID = configId, BoxName = "box", UserName = "tester", ServerIP = "127.0.0.1", ServerPort = port == 0 ? server.Port : port, UseIE = useIE };
+            MainForm.Instance = null;
+            ui = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { ogi.ToJson() } }));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Until(() => MainForm.Instance != null && MainForm.Instance.IsHandleCreated && MainForm.mAssistForm != null);
+            if (wait)
+            {
+                Until(() => MainForm.Instance.IsLoadCompleted && GlobalData.assistCenter.UrlInfo != null);
+            }
+            return MainForm.Instance;
+        }
+
+        private void Close()
+        {
+            if (ui != null && ui.IsAlive)
+            {
+                MainForm.Instance.Invoke(new MethodInvoker(MainForm.Instance.Close));
+                Assert.True(ui.Join(20000));
+            }
+        }
+
+        public void Dispose()
+        {
+            Close();
+            server.Dispose();
+        }
+
+        private static void Until(Func<bool> done, int ms = 20000)
+        {
+            for (var end = DateTime.Now.AddMilliseconds(ms); !done(); Thread.Sleep(50))
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+            }
+        }
+
+        private static void Ui(Action a)
+        {
+            MainForm.Instance.Invoke(new MethodInvoker(() => a()));
+        }
+
+        private static T F<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void Call(object o, Type t, string method, params object[] args)
+        {
+            Ui(() => t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args));
+        }
+
+        private static void Click(object form, string item)
+        {
+            Ui(() => F<ToolStripMenuItem>(form, item).PerformClick());
+        }
+
+        private static string Status
+        {
+            get { return F<ToolStripStatusLabel>(MainForm.Instance, "labInfo").Text; }
+        }
+
+        private static string FactoryBrowser
+        {
+            get { return F<Panel>(MainForm.mAssistForm, "panelRoot").Controls.OfType<TextBox>().Single().Text; }
+        }
+
+        private static void HotKey(int id)
+        {
+            Call(MainForm.Instance, typeof(Control), "WndProc", Message.Create(MainForm.Instance.Handle, 0x0312, (IntPtr)id, IntPtr.Zero));
+        }
+
+        private static void Cookies(string saved)
+        {
+            typeof(GlobalData).GetProperty("CookieString").SetValue(null, saved);
+        }
+
+        private string Url(string page)
+        {
+            return "http://127.0.0.1:" + server.HttpPort + "/game/" + page;
+        }
+
+        [Fact]
+        public void StartOpensTheGameAddressAndMarksTheStoreRow()
+        {
+            Run("1", false);
+            Assert.Equal("获取辅助全局数据-完成", Status);
+            Until(() => FactoryBrowser.Contains("LoadUrl"));
+            Assert.Equal("LoadUrl " + Url("mplay.html"), FactoryBrowser.Trim());
+            Assert.Equal("V1", GlobalData.assistCenter.CurrentPrices.ID);
+            Assert.Equal("12", GlobalData.assistCenter.MyConfig.Server);
+            var row = new DBHelp(Store, "MGame").SelectRemoteSingleRunData("1");
+            Assert.Equal("运行中", row.State);
+            Assert.Equal(System.Diagnostics.Process.GetCurrentProcess().Id, row.ProcessID);
+        }
+
+        [Fact]
+        public void StartWithTheServerDownSaysSo()
+        {
+            Run("1", true, BoxServerFixture.FreePort(), false);
+            Until(() => Status == "与服务器连接失败，请关闭重试或联系管理员解决", 45000);
+            Assert.False(MainForm.Instance.IsLoadCompleted);
+        }
+
+        [Fact]
+        public void SavedCookiesComeBackOnTheNextStart()
+        {
+            Run("2", true);
+            Win32API.InternetSetCookie("http://www.priraro.example", "sid", "s2a");
+            Win32API.InternetSetCookie("http://game.priraro.example", "uid", "u2b");
+            Click(MainForm.mAssistForm, "保存登录信息ToolStripMenuItem");
+            Assert.Equal("登录信息保存成功!", MainForm.mAssistForm.labelInfo.Text);
+            Close();
+
+            Run("2", true);
+            Assert.Equal("sid=s2a|uid=u2b", GlobalData.CookieString);
+            Close();
+
+            Run("1", false);
+            string file = Path.Combine(GlobalData.BrowserPath, "cookie", "Cookies");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.Delete(file);
+            using (var conn = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + file))
+            using (var cmd = new Mono.Data.Sqlite.SqliteCommand("CREATE TABLE cookies (host_key TEXT, name TEXT, value TEXT); INSERT INTO cookies VALUES ('.priraro.example','sid','c1'), ('www.priraro.example','uid','c2'), ('xpriraro.example','no','c3')", conn))
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+            }
+            Click(MainForm.mAssistForm, "保存登录信息ToolStripMenuItem");
+            Assert.Equal("sid=c1; uid=c2", GlobalData.CookieString);
+        }
+
+        [Fact]
+        public void ClearingLoginInfoSavesTheConfig()
+        {
+            Run("1", true);
+            GlobalData.assistCenter.MyConfig.loginInfo = Url("mplay.html?redirect=old");
+            MainForm.Instance.BeginInvoke(new MethodInvoker(() => F<ToolStripMenuItem>(MainForm.mAssistForm, "清除登录信息ToolStripMenuItem").PerformClick()));
+            Form box = null;
+            Until(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "M微信玩游戏" && f != MainForm.Instance)) != null);
+            box.Invoke(new MethodInvoker(() => box.DialogResult = DialogResult.Yes));
+            Until(() => MainForm.mAssistForm.labelInfo.Text == "登录信息清除成功!");
+            Close();
+
+            Run("1", true);
+            Assert.Equal(string.Empty, GlobalData.assistCenter.MyConfig.loginInfo);
+        }
+
+        [Fact]
+        public void SettingsSaveAChangedFieldThatTheNextStartLoads()
+        {
+            Run("2", true);
+            Click(MainForm.mAssistForm, "设置ToolStripMenuItem");
+            ConfigForm form = MainForm.Instance.m_ConfigForm;
+            Assert.True(form.Visible);
+            Ui(() =>
+            {
+                F<TextBox>(form, "txtAccount").Text = "acc-new";
+                F<Button>(form, "btnSave").PerformClick();
+            });
+            Until(() => F<Label>(form, "labInfo").Text == "已成功保存配置!");
+            Assert.Equal("acc-new", new DBHelp(Store, "MGame").SelectRemoteSingleRunData("2").Account);
+            Close();
+
+            Run("2", true);
+            Assert.Equal("acc-new", GlobalData.assistCenter.MyConfig.Account);
+        }
+
+        [Fact]
+        public void ARedirectIsSavedAsLoginInfoThatTheNextStartOpensOnce()
+        {
+            Run("1", true);
+            string redirect = Url("mplay.html?redirect=ok");
+            Call(MainForm.mAssistForm.webBrowser, typeof(WebBrowser), "OnNavigating", new WebBrowserNavigatingEventArgs(new Uri(Url("other.html")), ""));
+            Assert.Equal(string.Empty, GlobalData.assistCenter.MyConfig.loginInfo);
+            Call(MainForm.mAssistForm.webBrowser, typeof(WebBrowser), "OnNavigating", new WebBrowserNavigatingEventArgs(new Uri(redirect), ""));
+            Assert.Equal(redirect, GlobalData.assistCenter.MyConfig.loginInfo);
+            Close();
+
+            Run("1", false);
+            Until(() => FactoryBrowser.Contains("LoadUrl"));
+            Assert.Equal("LoadUrl " + redirect + "&client=1", FactoryBrowser.Trim());
+            GameLogin.Login(GlobalData.assistCenter);
+            Assert.Equal(redirect + "&client=1", GlobalData.assistCenter.MyConfig.loginInfo);
+        }
+
+        [Fact]
+        public void HideAndF2GoToTheTrayAndBackAndFunctionKeysReachTheServer()
+        {
+            var form = Run("1", true);
+            Click(MainForm.mAssistForm, "隐藏ToolStripMenuItem");
+            Assert.False(form.Visible);
+            Assert.True(form.notifyIcon.Visible);
+            HotKey(102);
+            Assert.True(form.Visible);
+            Assert.False(form.notifyIcon.Visible);
+            HotKey(102);
+            Assert.False(form.Visible);
+
+            var log = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                foreach (var key in new[] { Keys.F6, Keys.F7, Keys.F9, Keys.F5 })
+                {
+                    Call(MainForm.mAssistForm.webBrowser, typeof(Control), "OnPreviewKeyDown", new PreviewKeyDownEventArgs(key));
+                }
+                Until(() => log.ToString().Contains("\"Value\":\"3\""));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            var types = log.ToString().Split('\n').Where(l => l.StartsWith("<- 17001") && l.Contains("tester")).Select(l => l.Substring(l.Length - 4, 1));
+            Assert.Equal(new[] { "2", "1", "3" }, types);
+        }
+
+        [Fact]
+        public void CopyDataCapturesTheAssistWindow()
+        {
+            var form = Run("1", true);
+            string file = Path.Combine(Application.StartupPath, "Capturer", "1.jpg");
+            File.Delete(file);
+            var cds = new COPYDATASTRUCT { dwData = (IntPtr)1001, lpData = "1", cbData = 2 };
+            IntPtr p = Marshal.AllocHGlobal(Marshal.SizeOf(cds));
+            Marshal.StructureToPtr(cds, p, false);
+            Call(form, typeof(Control), "WndProc", Message.Create(form.Handle, 0x004A, IntPtr.Zero, p));
+            Marshal.FreeHGlobal(p);
+            using (var image = Image.FromFile(file))
+            {
+                Assert.Equal(ImageFormat.Jpeg, image.RawFormat);
+                Assert.Equal(MainForm.mAssistForm.Width / 2, image.Width);
+            }
+        }
+
+        [Fact]
+        public void FlashCommandsReachTheFactoryBrowser()
+        {
+            Run("1", false);
+            GlobalData.assistCenter.flashCommands.KeyDown(65);
+            GlobalData.assistCenter.flashCommands.MouseClick();
+            Until(() => FactoryBrowser.Contains("MouseClick"));
+            Assert.EndsWith("KeyDown 65\nMouseClick 56,20", FactoryBrowser.Replace("\r", "").Trim());
+        }
+
+        [Fact]
+        public void ClosingEndsTheConnectionAndTheWorker()
+        {
+            Run("1", true);
+            var client = MainForm.Instance.BoxClient;
+            var record = GlobalData.assistCenter.Record;
+            DateTime beat = record.ThreadHeartLastTime;
+            Until(() => record.ThreadHeartLastTime != beat);
+            Close();
+            Assert.False(client.Connected);
+            beat = record.ThreadHeartLastTime;
+            Thread.Sleep(MainThread.Interval + MainThread.Interval);
+            Assert.Equal(beat, record.ThreadHeartLastTime);
+        }
+
+        [Fact]
+        public void CookieStringsSplitIntoPairsAndHosts()
+        {
+            Run("2", true);
+            MainForm.mAssistForm.WebBrowserSetCookie("split.example", "a=1; b=x=y ;A=2; c = 3");
+            Assert.Equal("A=2; c=3", Extensions.GetCookies("http://split.example"));
+
+            Cookies("k=1||k=2");
+            MainForm.mAssistForm.WebBrowserSetCookie();
+            Assert.Equal("k=1", Extensions.GetCookies("http://www.priraro.example/").Split(new[] { "; " }, 0).Last(s => s.StartsWith("k=")));
+            Assert.Equal("k=2", Extensions.GetCookies("http://game.priraro.example/").Split(new[] { "; " }, 0).Last(s => s.StartsWith("k=")));
+            Cookies("k=9");
+            MainForm.mAssistForm.WebBrowserSetCookie();
+            Assert.DoesNotContain("k=9", Extensions.GetCookies("http://www.priraro.example/"));
+        }
+
+        [Fact]
+        public void ServerDropsItsSAndCommonInfoNeedsUrlsPricesAndConfig()
+        {
+            Assert.Equal("12", new Config { Server = "s1S2" }.Server);
+
+            GlobalData.assistCenter = new AssistCenter { MyConfig = new Config() };
+            GlobalData.GameUrlList = null;
+            GlobalData.AssistPrices = new System.Collections.Generic.List<IAssistPrice> { new AssistPrice { ID = "V1" } };
+            Assert.False(GlobalData.CommonInfoIsLoaded);
+            GlobalData.GameUrlList.Add(new GameUrl { Name = "M玩" });
+            Assert.True(GlobalData.CommonInfoIsLoaded);
+            GlobalData.AssistPrices.Clear();
+            Assert.False(GlobalData.CommonInfoIsLoaded);
+            GlobalData.AssistPrices = null;
+            Assert.False(GlobalData.CommonInfoIsLoaded);
+        }
+    }
+}
