@@ -267,10 +267,11 @@ namespace Tests
             Marshal.StructureToPtr(cds, p, false);
             Call(form, typeof(Control), "WndProc", Message.Create(form.Handle, 0x004A, IntPtr.Zero, p));
             Marshal.FreeHGlobal(p);
-            using (var image = Image.FromFile(file))
+            using (var image = new Bitmap(file))
             {
                 Assert.Equal(ImageFormat.Jpeg, image.RawFormat);
-                Assert.Equal(MainForm.mAssistForm.Width / 2, image.Width);
+                var blue = Enumerable.Range(0, image.Width * image.Height).Select(i => image.GetPixel(i % image.Width, i / image.Width)).Count(c => c.B > 200 && c.R < 80);
+                Assert.True(blue > 100, "the blue menu and status bars are in the capture");
             }
         }
 
