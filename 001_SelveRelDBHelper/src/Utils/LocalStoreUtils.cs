@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 
 namespace SelveRel.Utils
 {
@@ -15,12 +14,12 @@ namespace SelveRel.Utils
         }
 
         /// <summary>
-        /// 以 name 为文件名保存文本（UTF-8），覆盖原有内容
+        /// 以 name 为文件名保存文本，覆盖原有内容
         /// </summary>
         public static void WriteFile(string name, string content)
         {
             Directory.CreateDirectory(StorePath);
-            File.WriteAllText(Path.Combine(StorePath, name), content, Encoding.UTF8);
+            File.WriteAllText(Path.Combine(StorePath, name), content);
         }
     }
 }
