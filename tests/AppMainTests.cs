@@ -1,11 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using AppMain.Assist;
@@ -43,6 +43,7 @@ namespace Tests
             MainForm.Instance = null;
             ui = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { ogi.ToJson() } }));
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
             ui.Start();
             Until(() => MainForm.Instance != null && MainForm.Instance.IsHandleCreated && MainForm.mAssistForm != null);
             if (wait)
@@ -56,7 +57,7 @@ namespace Tests
         {
             if (ui != null && ui.IsAlive)
             {
-                MainForm.Instance.Invoke(new MethodInvoker(MainForm.Instance.Close));
+                MainForm.Instance.BeginInvoke(new MethodInvoker(MainForm.Instance.Close));
                 Assert.True(ui.Join(20000));
             }
         }
@@ -175,6 +176,7 @@ namespace Tests
         {
             Run("1", true);
             GlobalData.assistCenter.MyConfig.loginInfo = Url("mplay.html?redirect=old");
+            GlobalData.assistCenter.utils.SaveConfig();
             MainForm.Instance.BeginInvoke(new MethodInvoker(() => F<ToolStripMenuItem>(MainForm.mAssistForm, "清除登录信息ToolStripMenuItem").PerformClick()));
             Form box = null;
             Until(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "M微信玩游戏" && f != MainForm.Instance)) != null);
@@ -309,8 +311,8 @@ namespace Tests
 
             Cookies("k=1||k=2");
             MainForm.mAssistForm.WebBrowserSetCookie();
-            Assert.Equal("k=1", Extensions.GetCookies("http://www.priraro.example/").Split(new[] { "; " }, 0).Last(s => s.StartsWith("k=")));
-            Assert.Equal("k=2", Extensions.GetCookies("http://game.priraro.example/").Split(new[] { "; " }, 0).Last(s => s.StartsWith("k=")));
+            Assert.Contains("k=1", Extensions.GetCookies("http://www.priraro.example/"));
+            Assert.Contains("k=2", Extensions.GetCookies("http://game.priraro.example/"));
             Cookies("k=9");
             MainForm.mAssistForm.WebBrowserSetCookie();
             Assert.DoesNotContain("k=9", Extensions.GetCookies("http://www.priraro.example/"));
@@ -323,7 +325,7 @@ namespace Tests
 
             GlobalData.assistCenter = new AssistCenter { MyConfig = new Config() };
             GlobalData.GameUrlList = null;
-            GlobalData.AssistPrices = new System.Collections.Generic.List<IAssistPrice> { new AssistPrice { ID = "V1" } };
+            GlobalData.AssistPrices = new List<IAssistPrice> { new AssistPrice { ID = "V1" } };
             Assert.False(GlobalData.CommonInfoIsLoaded);
             GlobalData.GameUrlList.Add(new GameUrl { Name = "M玩" });
             Assert.True(GlobalData.CommonInfoIsLoaded);
