@@ -1075,14 +1075,14 @@ namespace PriraRo.Web.UI
             gmb.Tag = setupInfo;
             gmb.LocationVer = "V" + setupInfo.MyVer;
             gmb.NewVer = "V" + setupInfo.MyVer;
-            var path2 = Path.Combine(Application.StartupPath, "BoxFile\\SmallImage\\" + setupInfo.GamePath + ".png");
+            var path2 = Path.Combine(Application.StartupPath, "BoxFile", "SmallImage", setupInfo.GamePath + ".png");
             if (File.Exists(path2))
             {
                 gmb.SmallImage = Image.FromFile(path2);
             }
             else
             {
-                gmb.SmallImage = Image.FromFile(Path.Combine(Application.StartupPath, "BoxFile\\SmallImage\\default.png"));
+                gmb.SmallImage = Image.FromFile(Path.Combine(Application.StartupPath, "BoxFile", "SmallImage", "default.png"));
             }
             gmb.Cursor = Cursors.Hand;
             return gmb;

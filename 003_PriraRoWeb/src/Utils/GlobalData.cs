@@ -132,6 +132,25 @@ namespace PriraRo.Web.Utils
                         break;
                     case 26003:
                         FormMain.Instance.CreateMyAssistItem(ret);
+                        UserTools.WriteMyGame(MyGames);
+                        break;
+                    case 20024:
+                        DataRow row = ret.Data.Tables["VerInfo"].Rows[0];
+                        VerInfo ver = new VerInfo() { ID = row["ID"].ToStringByCheck(), GameAssistName = row["GameAssistName"].ToStringByCheck(), Ver = row["Ver"].ToStringByCheck() };
+                        GameSetupInfo game = MyGames.Find(n => n.GameName == ver.GameAssistName);
+                        if (game == null)
+                            break;
+                        FormMain.Instance.UpdateVerString(ver);
+                        // 服务器上的版本比已安装的新
+                        if (ver.Ver.CompareTo(game.MyVer) > 0)
+                            FormMain.Instance.UpdateVer(ver);
+                        break;
+                    case 21006:
+                        // 在界面线程上处理，此时打开选项卡的 curRun 已经设好
+                        FormMain.Instance.Invoke(new MethodInvoker(() => curRun.LoadConfigs(ret)));
+                        break;
+                    case 26004:
+                        FormMain.Instance.Invoke(new MethodInvoker(() => curRun.LoadPlatforms(ret)));
                         break;
                 }
             }
