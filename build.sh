@@ -5,5 +5,8 @@ cd "$(dirname "$0")"
 dotnet build PriraRo.sln -nologo -v q
 if [ "${1:-}" = test ]; then
   cd tests/bin/Debug/net48
-  MONO_IOMAP=all Temp=/tmp xvfb-run -a -s "-screen 0 1600x900x24" mono --debug xunit.console.exe Tests.dll -noshadow
+  # The box and AppMain are each a program with one UI thread: their tests run in separate processes.
+  for filter in "-noclass Tests.AppMainTests" "-class Tests.AppMainTests"; do
+    MONO_IOMAP=all Temp=/tmp xvfb-run -a -s "-screen 0 1600x900x24" mono --debug xunit.console.exe Tests.dll -noshadow $filter
+  done
 fi

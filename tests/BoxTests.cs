@@ -53,7 +53,7 @@ namespace Tests
             ui.IsBackground = true;
             ui.Start();
             Assert.True(shown.WaitOne(30000));
-            BoxTests.WaitFor(() => GlobalData.IsLogon && BoxTests.Ui(() => BoxTests.Get<Button>(FormMain.Instance, "btnLogin").Text) == "tester【复制】", 40);
+            BoxTests.WaitFor(() => GlobalData.IsLogon && BoxTests.Ui(() => BoxTests.Get<TabControl>(FormMain.Instance, "MTab").SelectedTab.Text) == "微玩首页", 40);
         }
 
         public void Dispose()
@@ -166,11 +166,12 @@ namespace Tests
             });
         }
 
-        /// <summary>Logged in, with home back in front three seconds after the login.</summary>
-        private static void EnsureLoggedIn()
+        /// <summary>Logged in; after a new login, home is back in front three seconds later.</summary>
+        internal static void EnsureLoggedIn()
         {
-            if (!GlobalData.IsLogon)
-                TryLogin(OpenLogin(), "tester", "pass123");
+            if (GlobalData.IsLogon)
+                return;
+            TryLogin(OpenLogin(), "tester", "pass123");
             WaitFor(() => Text(Main, "btnLogin").EndsWith("【复制】"));
             WaitFor(() => Ui(() => Get<TabControl>(Main, "MTab").SelectedTab.Text) == "微玩首页", 10);
         }
@@ -248,6 +249,7 @@ namespace Tests
         {
             EnsureLoggedIn();
             var bar = Get<Panel>(Main, "panelSelect");
+            Ui(() => Get<TabControl>(Main, "MTab").SelectedIndex = 0);
             Ui(() => Get<Button>(Main, "btnTools").PerformClick());
             AssertHome(GlobalData.HomeUrl + "/mastbox/tools/?name=tester&bn=xunit.console&ac=1002");
             Assert.Equal(Ui(() => Get<Button>(Main, "btnTools").Top), Ui(() => bar.Top));

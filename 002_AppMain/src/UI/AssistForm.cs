@@ -595,7 +595,13 @@ namespace AppMain.UI
         /// </summary>
         public void StatusInfo(string info)
         {
-            // Called from OpenGame's worker thread as well as from UI handlers.
+            // Called from OpenGame's worker thread as well as from UI handlers; the label is
+            // changed on the UI thread.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(() => StatusInfo(info)));
+                return;
+            }
             labelInfo.Text = info;
         }
 

@@ -161,10 +161,21 @@ namespace AppMain.UI
 
         public void StatusInfo(string info)
         {
+            // 连接线程也会调用：状态栏只在界面线程上修改
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(() => StatusInfo(info)));
+                return;
+            }
             labInfo.Text = info;
         }
         public void DebugInfo(string info)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(() => DebugInfo(info)));
+                return;
+            }
             labDebugInfo.Text = info;
         }
 

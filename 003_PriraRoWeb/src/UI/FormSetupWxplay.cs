@@ -157,7 +157,7 @@ namespace PriraRo.Web.UI
 
                 SetInfo("完成", "已完成安装");
                 IsComplete = true;
-                Close();
+                Invoke(new MethodInvoker(Close));
             }
             catch (WebException ex)
             {
@@ -202,7 +202,7 @@ namespace PriraRo.Web.UI
                 SetInfo("完成", "已完成卸载");
                 Thread.Sleep(1000);
                 IsComplete = true;
-                Close();
+                Invoke(new MethodInvoker(Close));
             }
             catch (WebException ex)
             {
@@ -214,6 +214,12 @@ namespace PriraRo.Web.UI
 
         public void SetInfo(string caption, string info)
         {
+            // 由安装线程调用：列表只在界面线程上修改
+            if (ListInfo.InvokeRequired)
+            {
+                ListInfo.Invoke(new MethodInvoker(() => SetInfo(caption, info)));
+                return;
+            }
             try
             {
                 ListInfo.BeginUpdate();
