@@ -597,7 +597,7 @@ namespace AppMain.UI
         {
             // Called from OpenGame's worker thread as well as from UI handlers; the label is
             // changed on the UI thread.
-            if (InvokeRequired)
+            if (IsHandleCreated && InvokeRequired)
             {
                 BeginInvoke(new MethodInvoker(() => StatusInfo(info)));
                 return;

@@ -162,7 +162,7 @@ namespace AppMain.UI
         public void StatusInfo(string info)
         {
             // 连接线程也会调用：状态栏只在界面线程上修改
-            if (InvokeRequired)
+            if (IsHandleCreated && InvokeRequired)
             {
                 BeginInvoke(new MethodInvoker(() => StatusInfo(info)));
                 return;
@@ -171,7 +171,7 @@ namespace AppMain.UI
         }
         public void DebugInfo(string info)
         {
-            if (InvokeRequired)
+            if (IsHandleCreated && InvokeRequired)
             {
                 BeginInvoke(new MethodInvoker(() => DebugInfo(info)));
                 return;
