@@ -3,20 +3,8 @@ using System;
 namespace SelveRel.Interface.Default
 {
     [Serializable]
-    public class AssistRunData : IAssistRunData
+    public class AssistRunData : DefaultConfig, IAssistRunData
     {
-        public string Index { get; set; }
-
-        public string Name { get; set; }
-
-        public string Account { get; set; }
-
-        public string Server { get; set; }
-
-        public string UrlName { get; set; }
-
-        public string FunctionVer { get; set; }
-
         public string RoleName { get; set; }
 
         /// <summary>
