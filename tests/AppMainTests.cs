@@ -17,6 +17,7 @@ using SelveRel.Interface;
 using SelveRel.Interface.Default;
 using SelveRel.Utils;
 using Xunit;
+using static Tests.TestUtil;
 
 namespace Tests
 {
@@ -45,10 +46,10 @@ namespace Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
-            Until(() => MainForm.Instance != null && MainForm.Instance.IsHandleCreated && MainForm.mAssistForm != null);
+            WaitFor(() => MainForm.Instance != null && MainForm.Instance.IsHandleCreated && MainForm.mAssistForm != null);
             if (wait)
             {
-                Until(() => MainForm.Instance.IsLoadCompleted && GlobalData.assistCenter.UrlInfo != null);
+                WaitFor(() => MainForm.Instance.IsLoadCompleted && GlobalData.assistCenter.UrlInfo != null);
             }
             return MainForm.Instance;
         }
@@ -68,22 +69,9 @@ namespace Tests
             server.Dispose();
         }
 
-        private static void Until(Func<bool> done, int ms = 20000)
-        {
-            for (var end = DateTime.Now.AddMilliseconds(ms); !done(); Thread.Sleep(50))
-            {
-                Assert.True(DateTime.Now < end, "timed out");
-            }
-        }
-
         private static void Ui(Action a)
         {
             MainForm.Instance.Invoke(new MethodInvoker(() => a()));
-        }
-
-        private static T F<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         private static void Call(object o, Type t, string method, params object[] args)
@@ -93,17 +81,17 @@ namespace Tests
 
         private static void Click(object form, string item)
         {
-            Ui(() => F<ToolStripMenuItem>(form, item).PerformClick());
+            Ui(() => Get<ToolStripMenuItem>(form, item).PerformClick());
         }
 
         private static string Status
         {
-            get { return F<ToolStripStatusLabel>(MainForm.Instance, "labInfo").Text; }
+            get { return Get<ToolStripStatusLabel>(MainForm.Instance, "labInfo").Text; }
         }
 
         private static string FactoryBrowser
         {
-            get { return F<Panel>(MainForm.mAssistForm, "panelRoot").Controls.OfType<TextBox>().Single().Text; }
+            get { return Get<Panel>(MainForm.mAssistForm, "panelRoot").Controls.OfType<TextBox>().Single().Text; }
         }
 
         private static void HotKey(int id)
@@ -126,7 +114,7 @@ namespace Tests
         {
             Run("1", false);
             Assert.Equal("获取辅助全局数据-完成", Status);
-            Until(() => FactoryBrowser.Contains("LoadUrl"));
+            WaitFor(() => FactoryBrowser.Contains("LoadUrl"));
             Assert.Equal("LoadUrl " + Url("mplay.html"), FactoryBrowser.Trim());
             Assert.Equal("V1", GlobalData.assistCenter.CurrentPrices.ID);
             Assert.Equal("12", GlobalData.assistCenter.MyConfig.Server);
@@ -139,7 +127,7 @@ namespace Tests
         public void StartWithTheServerDownSaysSo()
         {
             Run("1", true, BoxServerFixture.FreePort(), false);
-            Until(() => Status == "与服务器连接失败，请关闭重试或联系管理员解决", 45000);
+            WaitFor(() => Status == "与服务器连接失败，请关闭重试或联系管理员解决", 45);
             Assert.False(MainForm.Instance.IsLoadCompleted);
         }
 
@@ -177,11 +165,11 @@ namespace Tests
             Run("1", true);
             GlobalData.assistCenter.MyConfig.loginInfo = Url("mplay.html?redirect=old");
             GlobalData.assistCenter.utils.SaveConfig();
-            MainForm.Instance.BeginInvoke(new MethodInvoker(() => F<ToolStripMenuItem>(MainForm.mAssistForm, "清除登录信息ToolStripMenuItem").PerformClick()));
+            MainForm.Instance.BeginInvoke(new MethodInvoker(() => Get<ToolStripMenuItem>(MainForm.mAssistForm, "清除登录信息ToolStripMenuItem").PerformClick()));
             Form box = null;
-            Until(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "M微信玩游戏" && f != MainForm.Instance)) != null);
+            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "M微信玩游戏" && f != MainForm.Instance)) != null);
             box.Invoke(new MethodInvoker(() => box.DialogResult = DialogResult.Yes));
-            Until(() => MainForm.mAssistForm.labelInfo.Text == "登录信息清除成功!");
+            WaitFor(() => MainForm.mAssistForm.labelInfo.Text == "登录信息清除成功!");
             Close();
 
             Run("1", true);
@@ -197,10 +185,10 @@ namespace Tests
             Assert.True(form.Visible);
             Ui(() =>
             {
-                F<TextBox>(form, "txtAccount").Text = "acc-new";
-                F<Button>(form, "btnSave").PerformClick();
+                Get<TextBox>(form, "txtAccount").Text = "acc-new";
+                Get<Button>(form, "btnSave").PerformClick();
             });
-            Until(() => F<Label>(form, "labInfo").Text == "已成功保存配置!");
+            WaitFor(() => Get<Label>(form, "labInfo").Text == "已成功保存配置!");
             Assert.Equal("acc-new", new DBHelp(Store, "MGame").SelectRemoteSingleRunData("2").Account);
             Close();
 
@@ -220,7 +208,7 @@ namespace Tests
             Close();
 
             Run("1", false);
-            Until(() => FactoryBrowser.Contains("LoadUrl"));
+            WaitFor(() => FactoryBrowser.Contains("LoadUrl"));
             Assert.Equal("LoadUrl " + redirect + "&client=1", FactoryBrowser.Trim());
             GameLogin.Login(GlobalData.assistCenter);
             Assert.Equal(redirect + "&client=1", GlobalData.assistCenter.MyConfig.loginInfo);
@@ -248,7 +236,7 @@ namespace Tests
                 {
                     Call(MainForm.mAssistForm.webBrowser, typeof(Control), "OnPreviewKeyDown", new PreviewKeyDownEventArgs(key));
                 }
-                Until(() => log.ToString().Contains("\"Value\":\"3\""));
+                WaitFor(() => log.ToString().Contains("\"Value\":\"3\""));
             }
             finally
             {
@@ -283,7 +271,7 @@ namespace Tests
             Run("1", false);
             GlobalData.assistCenter.flashCommands.KeyDown(65);
             GlobalData.assistCenter.flashCommands.MouseClick();
-            Until(() => FactoryBrowser.Contains("MouseClick"));
+            WaitFor(() => FactoryBrowser.Contains("MouseClick"));
             Assert.EndsWith("KeyDown 65\nMouseClick 56,20", FactoryBrowser.Replace("\r", "").Trim());
         }
 
@@ -294,7 +282,7 @@ namespace Tests
             var client = MainForm.Instance.BoxClient;
             var record = GlobalData.assistCenter.Record;
             DateTime beat = record.ThreadHeartLastTime;
-            Until(() => record.ThreadHeartLastTime != beat);
+            WaitFor(() => record.ThreadHeartLastTime != beat);
             Close();
             Assert.False(client.Connected);
             beat = record.ThreadHeartLastTime;

@@ -16,6 +16,7 @@ using SelveRel.Utils;
 using SelveRel.Utils.Const;
 using Xunit;
 using static Tests.BoxTests;
+using static Tests.TestUtil;
 
 namespace Tests
 {

@@ -9,6 +9,7 @@ using Microsoft.Win32;
 using PriraRo.Web.UI;
 using PriraRo.Web.Utils;
 using Xunit;
+using static Tests.TestUtil;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -53,7 +54,7 @@ namespace Tests
             ui.IsBackground = true;
             ui.Start();
             Assert.True(shown.WaitOne(30000));
-            BoxTests.WaitFor(() => GlobalData.IsLogon && BoxTests.Ui(() => BoxTests.Get<TabControl>(FormMain.Instance, "MTab").SelectedTab.Text) == "微玩首页", 40);
+            TestUtil.WaitFor(() => GlobalData.IsLogon && BoxTests.Ui(() => TestUtil.Get<TabControl>(FormMain.Instance, "MTab").SelectedTab.Text) == "微玩首页", 40);
         }
 
         public void Dispose()
@@ -80,20 +81,6 @@ namespace Tests
         }
 
         #region helpers
-        internal static T Get<T>(object owner, string name)
-        {
-            for (Type t = owner.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null)
-                    return (T)f.GetValue(owner);
-                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (p != null)
-                    return (T)p.GetValue(owner);
-            }
-            throw new MissingMemberException(name);
-        }
-
         internal static object Call(object owner, string name, params object[] args)
         {
             return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
@@ -107,16 +94,6 @@ namespace Tests
         internal static void Ui(Action action)
         {
             Main.Invoke(action);
-        }
-
-        internal static void WaitFor(Func<bool> condition, int seconds = 20)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!condition())
-            {
-                Assert.True(DateTime.Now < end, "timed out");
-                Thread.Sleep(100);
-            }
         }
 
         private static string Text(object owner, string control)

@@ -10,7 +10,7 @@ namespace SelveRel.DBHelper
     /// </summary>
     public class DBAccessSqlLite
     {
-        public string DbFile { get; private set; }
+        private string DbFile { get; set; }
 
         public DBAccessSqlLite(string dbFile)
         {

@@ -270,7 +270,7 @@ namespace BoxServer
         {
             JObject row = (JObject)entry.DeepClone();
             row.Remove("Game");
-            return (JObject)Expand(row);
+            return row;
         }
 
         private static JObject Row(JObject from, params string[] names)
@@ -297,7 +297,7 @@ namespace BoxServer
 
         private DataTable Table(string name, params JObject[] rows)
         {
-            DataTable table = new JArray(rows).ToObject<DataTable>();
+            DataTable table = Expand(new JArray(rows)).ToObject<DataTable>();
             table.TableName = name;
             return table;
         }
@@ -305,7 +305,7 @@ namespace BoxServer
         private ServiceRetData Tables(string name, params JObject[] rows)
         {
             ServiceRetData ret = new ServiceRetData() { Data = new DataSet() };
-            ret.Data.Tables.Add(Table(name, rows.Select(r => (JObject)Expand(r)).ToArray()));
+            ret.Data.Tables.Add(Table(name, rows));
             return ret;
         }
         #endregion

@@ -39,9 +39,9 @@ namespace SelveRel.BoxClient
 
         public string ClientName { get; set; }
 
-        public string ServerIP { get; private set; }
+        private string ServerIP { get; set; }
 
-        public int ServerPort { get; private set; }
+        private int ServerPort { get; set; }
 
         public WelcomInfo Welcom { get; set; }
 

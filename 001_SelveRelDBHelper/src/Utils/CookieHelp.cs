@@ -9,7 +9,7 @@ namespace SelveRel.Utils
     /// </summary>
     public class CookieHelp
     {
-        public string CookieFile { get; private set; }
+        private string CookieFile { get; set; }
 
         public CookieHelp(string cookieFile)
         {

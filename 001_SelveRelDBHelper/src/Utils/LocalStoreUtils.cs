@@ -8,7 +8,7 @@ namespace SelveRel.Utils
     /// </summary>
     public static class LocalStoreUtils
     {
-        public static string StorePath
+        private static string StorePath
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LocalStore"); }
         }

@@ -10,7 +10,7 @@ namespace SelveRel.Utils
     {
         private static readonly object locker = new object();
 
-        public static string LogPath
+        private static string LogPath
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log"); }
         }

@@ -31,7 +31,7 @@ namespace PriraRo.Web.UI
         /// <summary>
         /// 下载到的文件
         /// </summary>
-        public string FilePath { get; private set; }
+        private string FilePath { get; set; }
 
         protected override void OnLoad(EventArgs e)
         {

@@ -2,8 +2,10 @@ using System;
 
 namespace SelveRel.AssistFoundation.ExtendedWebBrowser2
 {
+    /// <summary>
+    /// 状态栏文字改变（WindowManager.StatusTextChanged）
+    /// </summary>
     public class TextChangedEventArgs : EventArgs
     {
-        public string Text { get; set; }
     }
 }

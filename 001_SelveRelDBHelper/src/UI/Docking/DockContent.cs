@@ -24,16 +24,10 @@ namespace SelveRel.UI.Docking
         public bool CloseButton { get; set; }
 
         /// <summary>
-        /// 所在的停靠面板
-        /// </summary>
-        public DockPanel DockPanel { get; private set; }
-
-        /// <summary>
         /// 作为文档显示在停靠面板中
         /// </summary>
         public void Show(DockPanel dockPanel)
         {
-            DockPanel = dockPanel;
             TopLevel = false;
             FormBorderStyle = FormBorderStyle.None;
             Dock = DockStyle.Fill;

@@ -43,7 +43,7 @@ namespace SelveRel.UI.Docking
         /// <summary>
         /// 当前显示的文档
         /// </summary>
-        public DockContent ActiveDocument { get; private set; }
+        private DockContent ActiveDocument { get; set; }
         #endregion
 
         #region 文档
@@ -86,6 +86,14 @@ namespace SelveRel.UI.Docking
         #endregion
 
         #region 标签条
+        /// <summary>
+        /// 标签文字的字体：皮肤的文档标签字体，没有时为面板字体
+        /// </summary>
+        private Font TabFont
+        {
+            get { return Skin != null && Skin.DockPaneStripSkin != null && Skin.DockPaneStripSkin.TextFont != null ? Skin.DockPaneStripSkin.TextFont : Font; }
+        }
+
         private Rectangle TabBounds(Graphics g, Font font, int index, ref int left)
         {
             int width = (int)g.MeasureString(contents[index].Text, font).Width + 16;
@@ -97,7 +105,7 @@ namespace SelveRel.UI.Docking
         private void Strip_Paint(object sender, PaintEventArgs e)
         {
             DockPaneStripGradient skin = Skin != null && Skin.DockPaneStripSkin != null ? Skin.DockPaneStripSkin.DocumentGradient : null;
-            Font font = Skin != null && Skin.DockPaneStripSkin != null && Skin.DockPaneStripSkin.TextFont != null ? Skin.DockPaneStripSkin.TextFont : Font;
+            Font font = TabFont;
             if (skin != null && skin.DockStripGradient != null)
             {
                 Fill(e.Graphics, strip.ClientRectangle, skin.DockStripGradient, LinearGradientMode.Vertical);
@@ -132,7 +140,7 @@ namespace SelveRel.UI.Docking
 
         private void Strip_MouseClick(object sender, MouseEventArgs e)
         {
-            Font font = Skin != null && Skin.DockPaneStripSkin != null && Skin.DockPaneStripSkin.TextFont != null ? Skin.DockPaneStripSkin.TextFont : Font;
+            Font font = TabFont;
             using (Graphics g = strip.CreateGraphics())
             {
                 int left = 2;
