@@ -251,6 +251,7 @@ namespace Tests
             Ui(() => tabs.SelectedTab = Tab("MGame"));
             Assert.Equal(225, Ui(() => Button("MGame").Width));
             GameList run = Run("MGame");
+            Assert.True(Ui(() => Get<DataGridView>(run, "grid").Focus()));
             Ui(() => Call(Main, "btnCloseTabPage_Click", null, EventArgs.Empty));
             Assert.Null(Tab("MGame"));
             Assert.DoesNotContain(run, Monitor.Instance.AssistRuns);

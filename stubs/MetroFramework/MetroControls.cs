@@ -53,6 +53,16 @@ namespace MetroFramework.Controls
 
         /// <summary>Colour style name, such as "Green".</summary>
         public string Style { get; set; }
+
+        /// <summary>
+        /// When a page that holds the focus is removed, Mono moves the focus on before the selected
+        /// index follows the pages that are left, and its OnEnter would read a page that is gone.
+        /// </summary>
+        protected override void OnEnter(System.EventArgs e)
+        {
+            if (SelectedIndex < TabCount)
+                base.OnEnter(e);
+        }
     }
 
     public class MetroTabPage : TabPage
