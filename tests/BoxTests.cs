@@ -172,17 +172,35 @@ namespace Tests
             Assert.NotNull(GlobalData.wxImage);
         }
 
+        /// <summary>The login's connect, login and reply threads run with cross-thread checks on.</summary>
         [Fact]
         public void LoginChecksItsFieldsIsRefusedWithTheServersMessageThenSavesTheUser()
         {
             EnsureLoggedOut();
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                LoginChecksItsFields();
+                Assert.True(Control.CheckForIllegalCrossThreadCalls);
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
+        }
+
+        private static void LoginChecksItsFields()
+        {
             FormLogin login = OpenLogin();
             TryLogin(login, " ", "x");
             WaitFor(() => Text(login, "labelInfo") == "用户名不能为空！");
             TryLogin(login, "tester", "");
             WaitFor(() => Text(login, "labelInfo") == "密码不能为空！");
+            // A refused login with 记住密码 unchecked no longer keeps the password saved before.
+            Ui(() => Get<CheckBox>(login, "chkIsSave").Checked = false);
             TryLogin(login, "tester", "wrong");
             WaitFor(() => Text(Main, "labInfo") == "用户名或密码错误！");
+            WaitFor(() => string.IsNullOrEmpty(UserTools.ReadUserConfigInfo().Password));
             Assert.False(GlobalData.IsLogon);
 
             Ui(() =>

@@ -40,7 +40,6 @@ namespace PriraRo.Web.UI
 				InitializeComponent();
 				NotAllowResize = true;
 
-				CheckForIllegalCrossThreadCalls = false;
 				if (GlobalData.wxImage != null) {
 					this.WeChatQR.Image = GlobalData.wxImage;
 				}
@@ -64,7 +63,7 @@ namespace PriraRo.Web.UI
 		{
 			base.OnLoad(e);
 			Thread th = new Thread(()=> {
-				MyLoadServer();
+				OnUiThread(MyLoadServer);
 			});
 			th.Start();
 		}
@@ -364,8 +363,10 @@ namespace PriraRo.Web.UI
 					WXMTime = DateUtils.TimeTicks;
 					try {
 						using (Stream stream = WebRequest.Create(result.Message).GetResponse().GetResponseStream()) {
-							GlobalData.wxImage = Image.FromStream(stream);
-							this.WeChatQR.Image = GlobalData.wxImage;
+							// GDI+ 要求图片的流一直打开：复制成不依赖流的位图
+							using (Image image = Image.FromStream(stream))
+								GlobalData.wxImage = new Bitmap(image);
+							OnUiThread(() => this.WeChatQR.Image = GlobalData.wxImage);
 						}
 						ConnectToBoxService(GlobalData.localUser.ServerIP, GlobalData.localUser.ServerPort);
 					}
@@ -400,8 +401,31 @@ namespace PriraRo.Web.UI
 
 		}
 
+		/// <summary>
+		/// 在接收、连接或登录线程上调用时，把 action 交给界面线程执行并返回 true；
+		/// 在界面线程上，或窗口已关闭（没有句柄）时返回 false
+		/// </summary>
+		private bool ToUiThread(MethodInvoker action)
+		{
+			if (!InvokeRequired || !IsHandleCreated)
+				return false;
+			Invoke(action);
+			return true;
+		}
+
+		/// <summary>
+		/// 控件只在界面线程上修改；窗口已关闭时直接执行
+		/// </summary>
+		private void OnUiThread(MethodInvoker action)
+		{
+			if (!ToUiThread(action))
+				action();
+		}
+
 		private void SetEnable(bool result)
 		{
+			if (ToUiThread(() => SetEnable(result)))
+				return;
 			this.radBJ.Enabled = result;
 			this.radGZ.Enabled = result;
 			this.radSH.Enabled = result;
@@ -417,6 +441,9 @@ namespace PriraRo.Web.UI
 
 		public void P20000(ServiceRetData result)
 		{
+			// 服务器回复在接收线程上到达
+			if (ToUiThread(() => P20000(result)))
+				return;
 			this.btnLogin.Enabled = true;
 			if (result.OtherData == null) return;
 			int count = Convert.ToInt32(result.OtherData);
@@ -436,8 +463,10 @@ namespace PriraRo.Web.UI
 			GlobalData.clientName = result.OtherData.ToString();
 			try {
 				using (Stream stream = WebRequest.Create(result.Message).GetResponse().GetResponseStream()) {
-					GlobalData.wxImage = Image.FromStream(stream);
-					this.WeChatQR.Image = GlobalData.wxImage;
+					// GDI+ 要求图片的流一直打开：复制成不依赖流的位图
+					using (Image image = Image.FromStream(stream))
+						GlobalData.wxImage = new Bitmap(image);
+					OnUiThread(() => this.WeChatQR.Image = GlobalData.wxImage);
 				}
 			}
 			catch (Exception value) {
@@ -451,11 +480,15 @@ namespace PriraRo.Web.UI
 		/// <param name="result"></param>
 		public void P26002(ServiceRetData result)
 		{
+			if (ToUiThread(() => P26002(result)))
+				return;
 			try {
 				//保存上次的用户名和密码 为auto使用
 				GlobalData.localUser.UserName = this.txtName.Text.Trim();
 				if (chkIsSave.Checked)
 					GlobalData.localUser.Password = this.txtPassword.Text.Trim();
+				else
+					GlobalData.localUser.Password = string.Empty;
 				if (chkIsAutoLogin.Checked) {
 					GlobalData.localUser.IsAutoLogin = true;
 				}
@@ -613,6 +646,8 @@ namespace PriraRo.Web.UI
 
 		private void StatusInfo(string info)
 		{
+			if (ToUiThread(() => StatusInfo(info)))
+				return;
 			try {
 				this.labelInfo.Text = info;
 			}
@@ -622,6 +657,9 @@ namespace PriraRo.Web.UI
 
 		private bool CheckValue()
 		{
+			bool valid = false;
+			if (ToUiThread(() => valid = CheckValue()))
+				return valid;
 			if (string.IsNullOrEmpty(this.txtName.Text.Trim())) {
 				StatusInfo("用户名不能为空！");
 				SetFocus(this.txtName);
@@ -637,6 +675,8 @@ namespace PriraRo.Web.UI
 
 		private void SetCtrlState(bool value)
 		{
+			if (ToUiThread(() => SetCtrlState(value)))
+				return;
 			try {
 				txtName.ReadOnly = !value;
 				txtPassword.ReadOnly = !value;
@@ -683,8 +723,10 @@ namespace PriraRo.Web.UI
 					trycount++;
 					if (trycount >= 120) {
 						SetCtrlState(true);
-						userRun.Show();
-						userRun.Start();
+						OnUiThread(() => {
+							userRun.Show();
+							userRun.Start();
+						});
 						StatusInfo("登录超时，请重试！");
 						break;
 					}
@@ -696,8 +738,10 @@ namespace PriraRo.Web.UI
 					if (!this.Visible) return;
 					Thread.Sleep(1000);
 				}
-				userRun.Hide();
-				userRun.Stop();
+				OnUiThread(() => {
+					userRun.Hide();
+					userRun.Stop();
+				});
 
 			}
 			catch (Exception ex) {
