@@ -56,11 +56,15 @@ namespace Tests
             Main.BeginInvoke(new MethodInvoker(() => Main.MyItem_MouseDown(item, new MouseEventArgs(button, 1, 0, 0, 0))));
         }
 
-        private static void Menu(string path, string item)
+        /// <summary>Chooses a menu item of the game's button; with leaveOpen, a dialog it opens is left open.</summary>
+        private static void Menu(string path, string item, bool leaveOpen = false)
         {
             Press(path, MouseButtons.Right);
             WaitFor(() => Ui(() => Get<ContextMenuStrip>(Main, "MyMenu").Visible));
-            Ui(() => Get<ToolStripMenuItem>(Main, item).PerformClick());
+            if (leaveOpen)
+                Main.BeginInvoke(new MethodInvoker(() => Get<ToolStripMenuItem>(Main, item).PerformClick()));
+            else
+                Ui(() => Get<ToolStripMenuItem>(Main, item).PerformClick());
         }
 
         /// <summary>Adds a game to MyGames and its button, as an install link of the home page does.</summary>
@@ -98,6 +102,15 @@ namespace Tests
             return Process.GetProcessById(Store.GetProcessID(configID));
         }
 
+        /// <summary>The open FormProgress lists the caption; the user then closes it.</summary>
+        private static void CloseProgressShowing(string caption)
+        {
+            FormProgress progress = null;
+            WaitFor(() => (progress = Ui(() => Application.OpenForms.OfType<FormProgress>().FirstOrDefault())) != null
+                && Ui(() => Get<ListView>(progress, "ListInfo").Items.Cast<ListViewItem>().Any(i => i.Text == caption)), 30);
+            Ui(() => progress.Close());
+        }
+
         private static void SendCopyData(UpdateType type, AssistRunData data)
         {
             var cds = new COPYDATASTRUCT { dwData = (IntPtr)(int)type, lpData = data.ToJson() };
@@ -120,6 +133,12 @@ namespace Tests
             var grid = Get<DataGridView>(Run("MGame"), "grid");
             WaitFor(() => Ui(() => grid.Rows.Count) == 2);
             Assert.Equal(new[] { "二号", "一号" }, Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Name"].Value.ToString()).ToArray()));
+
+            // A download that is no archive fails in the dialog, and the box goes on.
+            var bad = new GameSetupInfo { GameName = "MBad", GamePath = "MBad", DownloadPath = GlobalData.HomeUrl + "/qr.png", VerName = "1.0" };
+            Main.BeginInvoke(new MethodInvoker(() => new FormProgress(bad).ShowDialog()));
+            CloseProgressShowing("安装失败");
+            Assert.False(File.Exists(bad.ExeFile));
         }
 
         [Fact]
@@ -190,6 +209,13 @@ namespace Tests
             WaitFor(() => Button("MGame") == null, 30);
             Assert.False(Directory.Exists(GameDir));
             Assert.DoesNotContain(GlobalData.MyGames, n => n.GameName == "MGame");
+
+            // Its folder already gone, a listed game's uninstall reports the failure, and the box goes on.
+            AddGame("MGame", GlobalData.HomeUrl + "/Download/MGame.zip", "1.0.0.2");
+            Answer("MessageBox", f => f.DialogResult = DialogResult.Yes);
+            Menu("MGame", "卸载", true);
+            CloseProgressShowing("卸载失败");
+            Assert.NotNull(Button("MGame"));
         }
 
         [Fact]

@@ -28,10 +28,10 @@ namespace PriraRo.Web.UI
         public FormSetupWxplay(GameSetupInfo info, GameUrl plantForm)
         {
             InitializeComponent();
-            Control.CheckForIllegalCrossThreadCalls = false;
             NotAllowResize = true;
             PlantForm = plantForm;
             ListInfo.Columns.Clear();
+            ListInfo.Items.Clear();
             ListInfo.Columns.Add("标题", 120, HorizontalAlignment.Center);
             ListInfo.Columns.Add("内容", 300, HorizontalAlignment.Left);
 
@@ -43,6 +43,8 @@ namespace PriraRo.Web.UI
             InitializeComponent();
             setupInfo = info;
             IsUnInstall = isUnInstall;
+            ListInfo.Columns.Clear();
+            ListInfo.Items.Clear();
             ListInfo.Columns.Add("标题", 120, HorizontalAlignment.Center);
             ListInfo.Columns.Add("内容", 300, HorizontalAlignment.Left);
             labelCaption.Text = string.Format("当前正在：卸载【{0}】", setupInfo.GameName);
@@ -84,33 +86,38 @@ namespace PriraRo.Web.UI
             try
             {
                 float percent = 0;
-                WebResponse resp = WebRequest.Create(downloadpath).GetResponse();
-                long size = resp.ContentLength;
-                SetInfo("下载", "正在下载文件...");
-                InitProgess((int)size);
-                Stream streamInput = resp.GetResponseStream();
-                Stream streamOutput = new FileStream(_setupPath, FileMode.OpenOrCreate, FileAccess.Write);
-                long hasreadsize = 0;
-                byte[] buffer = new byte[8192];
-                int read = streamInput.Read(buffer, 0, buffer.Length);
-                while (read > 0)
+                using (WebResponse resp = WebRequest.Create(downloadpath).GetResponse())
                 {
-                    if (IsCancel)
+                    long size = resp.ContentLength;
+                    SetInfo("下载", "正在下载文件...");
+                    InitProgess((int)size);
+                    Stream streamInput = resp.GetResponseStream();
+                    using (Stream streamOutput = new FileStream(_setupPath, FileMode.Create, FileAccess.Write))
                     {
+                        long hasreadsize = 0;
+                        byte[] buffer = new byte[8192];
+                        int read = streamInput.Read(buffer, 0, buffer.Length);
+                        while (read > 0)
+                        {
+                            if (IsCancel)
+                            {
+                                streamOutput.Close();
+                                streamInput.Close();
+                                return;
+                            }
+                            hasreadsize = read + hasreadsize;
+                            streamOutput.Write(buffer, 0, read);
+                            UpdateProgess((int)hasreadsize);
+                            read = streamInput.Read(buffer, 0, buffer.Length);
+                            // 服务器没有给出长度（-1）时不显示负的百分比
+                            percent = size > 0 ? (float)hasreadsize / (float)size * 100 : 0;
+                            UpdateProgess((int)percent);
+                            SetInfo("下载", string.Format("正在下载文件...    {0}%", percent.ToString("#0.00")));
+                        }
                         streamOutput.Close();
                         streamInput.Close();
-                        return;
                     }
-                    hasreadsize = read + hasreadsize;
-                    streamOutput.Write(buffer, 0, read);
-                    UpdateProgess((int)hasreadsize);
-                    read = streamInput.Read(buffer, 0, buffer.Length);
-                    percent = (float)hasreadsize / (float)size * 100;
-                    UpdateProgess((int)percent);
-                    SetInfo("下载", string.Format("正在下载文件...    {0}%", percent.ToString("#0.00")));
                 }
-                streamOutput.Close();
-                streamInput.Close();
                 SetInfo("安装", "正在安装文件...");
                 InitProgess(100);
 
@@ -159,7 +166,7 @@ namespace PriraRo.Web.UI
                 IsComplete = true;
                 Invoke(new MethodInvoker(Close));
             }
-            catch (WebException ex)
+            catch (Exception ex)
             {
                 SetInfo("安装失败", ex.Message);
                 LogUtil.WriteErrLog(ex.Message, ex.ToString());
@@ -204,7 +211,7 @@ namespace PriraRo.Web.UI
                 IsComplete = true;
                 Invoke(new MethodInvoker(Close));
             }
-            catch (WebException ex)
+            catch (Exception ex)
             {
                 SetInfo("卸载失败", ex.Message);
                 LogUtil.WriteErrLog(ex.Message, ex.ToString());
