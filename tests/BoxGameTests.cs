@@ -204,6 +204,21 @@ namespace Tests
             Assert.Null(Tab("MGame"));
             Assert.DoesNotContain(run, Monitor.Instance.AssistRuns);
 
+            // Without the store's template the tab cannot be built: none is left, and no run is registered.
+            string template = Path.Combine(BoxApp.Dir, "BoxFile", "PlugInterface");
+            File.Move(template, template + ".away");
+            try
+            {
+                int runs = Monitor.Instance.AssistRuns.Count;
+                Press("MGame", MouseButtons.Left);
+                Assert.Null(Tab("MGame"));
+                Assert.Equal(runs, Monitor.Instance.AssistRuns.Count);
+            }
+            finally
+            {
+                File.Move(template + ".away", template);
+            }
+
             Answer("MessageBox", f => f.DialogResult = DialogResult.Yes);
             Menu("MGame", "卸载");
             WaitFor(() => Button("MGame") == null, 30);

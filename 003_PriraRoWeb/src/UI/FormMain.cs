@@ -484,11 +484,17 @@ namespace PriraRo.Web.UI
                 //关闭Process
                 try
                 {
-                    // GetProcessesByName takes the name without ".exe". One try wraps the whole
-                    // loop, so a failed Kill skips the remaining processes.
+                    // GetProcessesByName takes the name without ".exe". A process that has already
+                    // exited or may not be ended does not stop the loop.
                     foreach (Process pro in Process.GetProcessesByName(GameAssistName))
                     {
-                        pro.Kill();
+                        try
+                        {
+                            pro.Kill();
+                        }
+                        catch
+                        {
+                        }
                     }
 
                 }
@@ -688,7 +694,7 @@ namespace PriraRo.Web.UI
                     }
                 }
             }
-            // Invoke lets the server-reply path call this from a non-UI thread.
+            // The server-reply path calls this on the UI thread; Invoke keeps other threads safe too.
             this.Invoke(new MethodInvoker(() =>
             {
                 CreateMyAssistItem(GlobalData.MyGames);
@@ -789,9 +795,12 @@ namespace PriraRo.Web.UI
             {
                 GlobalData.curRun = CreateTab(setupInfo);
             }
-            catch
+            catch (Exception ex)
             {
-
+                // A half-built tab is removed, and the previous curRun is not registered again.
+                LogUtil.WriteErrLog(ex.Message, ex.StackTrace);
+                MTab.TabPages.RemoveByKey(setupInfo.GameListControlName);
+                return;
             }
             AssistUse use = new AssistUse()
             {
@@ -867,9 +876,12 @@ namespace PriraRo.Web.UI
                 GlobalData.BoxSend(16004, d);
                 GlobalData.curRun = CreateTab(setupInfo);
             }
-            catch
+            catch (Exception ex)
             {
-
+                // A half-built tab is removed, and the previous curRun is not registered again.
+                LogUtil.WriteErrLog(ex.Message, ex.StackTrace);
+                MTab.TabPages.RemoveByKey(setupInfo.GameListControlName);
+                return;
             }
             AssistUse use = new AssistUse()
             {
@@ -1027,7 +1039,7 @@ namespace PriraRo.Web.UI
                 if (!Directory.Exists(setupInfo.DbPath))
                 {
                     // The folder must exist before File.Copy. The copy throws if the template file
-                    // is missing, and both callers swallow that exception.
+                    // is missing; both callers log that and remove this half-built page.
                     Directory.CreateDirectory(setupInfo.DbPath);
                 }
                 File.Copy(path, setupInfo.DbFile, true);
@@ -1076,6 +1088,8 @@ namespace PriraRo.Web.UI
             gmb.LocationVer = "V" + setupInfo.MyVer;
             gmb.NewVer = "V" + setupInfo.MyVer;
             var path2 = Path.Combine(Application.StartupPath, "BoxFile", "SmallImage", setupInfo.GamePath + ".png");
+            // A rebuilt button gets a new image; the one it replaces is released.
+            Image oldImage = gmb.SmallImage;
             if (File.Exists(path2))
             {
                 gmb.SmallImage = Image.FromFile(path2);
@@ -1084,6 +1098,8 @@ namespace PriraRo.Web.UI
             {
                 gmb.SmallImage = Image.FromFile(Path.Combine(Application.StartupPath, "BoxFile", "SmallImage", "default.png"));
             }
+            if (oldImage != null)
+                oldImage.Dispose();
             gmb.Cursor = Cursors.Hand;
             return gmb;
         }

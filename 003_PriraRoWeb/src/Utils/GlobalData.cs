@@ -131,8 +131,12 @@ namespace PriraRo.Web.Utils
                         }
                         break;
                     case 26003:
-                        FormMain.Instance.CreateMyAssistItem(ret);
-                        UserTools.WriteMyGame(MyGames);
+                        // MyGames 只在界面线程上修改
+                        FormMain.Instance.Invoke(new MethodInvoker(() =>
+                        {
+                            FormMain.Instance.CreateMyAssistItem(ret);
+                            UserTools.WriteMyGame(MyGames);
+                        }));
                         break;
                     case 20024:
                         DataRow row = ret.Data.Tables["VerInfo"].Rows[0];
