@@ -266,6 +266,12 @@ namespace Tests
             Assert.True(UserTools.ReadBoxConfig().IsUseMBrowser);
             WaitFor(() => Text(Main, "labInfo") == "M浏览器已下载安装完成，请重新打开游戏！", 30);
             Assert.True(File.Exists(Path.Combine(browser, "d3dcompiler_47.dll")));
+
+            // Installed, but without MBrowser.exe to compare with the server's version: saved again, it is fetched anew.
+            File.Delete(Path.Combine(browser, "d3dcompiler_47.dll"));
+            Answer("FormBoxConfig", f => Get<Button>(f, "btnSave").PerformClick());
+            Ui(() => Get<Button>(Main, "btnSetting").PerformClick());
+            WaitFor(() => File.Exists(Path.Combine(browser, "d3dcompiler_47.dll")), 30);
         }
 
         [Fact]

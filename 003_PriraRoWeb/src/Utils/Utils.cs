@@ -24,13 +24,15 @@ namespace PriraRo.Web.Utils
         /// <returns></returns>
         public static bool IsNF45()
         {
-            var reg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full");
-            if (reg != null)
+            using (var reg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full"))
             {
-                var releaseKey = (Extensions.ToInt(reg.GetValue("Release")));
-                if (releaseKey >= 379893)
+                if (reg != null)
                 {
-                    return true;
+                    var releaseKey = (Extensions.ToInt(reg.GetValue("Release")));
+                    if (releaseKey >= 379893)
+                    {
+                        return true;
+                    }
                 }
             }
             return false;
@@ -42,12 +44,14 @@ namespace PriraRo.Web.Utils
         /// <returns></returns>
         public static bool IsXP()
         {
-            RegistryKey RK = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion");
-            if (RK != null)
+            using (RegistryKey RK = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion"))
             {
-                if (Extensions.ToDouble(RK.GetValue("CurrentVersion").ToString()) <= 5.1)
+                if (RK != null)
                 {
-                    return true;
+                    if (Extensions.ToDouble(RK.GetValue("CurrentVersion").ToString()) <= 5.1)
+                    {
+                        return true;
+                    }
                 }
             }
             return false;
@@ -110,7 +114,7 @@ namespace PriraRo.Web.Utils
                     fileinfo[1] = sVer;
                     upgFile++;
                 }
-                else if (index > -1 && sVer.CompareTo(temp[index + 1].ToString()) > 0)
+                else if (index > -1 && new Version(sVer).CompareTo(new Version(temp[index + 1].ToString())) > 0)
                 {
                     fileinfo[0] = sname;
                     fileinfo[1] = sVer;
@@ -136,8 +140,9 @@ namespace PriraRo.Web.Utils
                     return sreader.ReadToEnd();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogUtil.WriteErrLog(ex.Message, ex.ToString());
                 return string.Empty;
             }
         }
@@ -163,10 +168,6 @@ namespace PriraRo.Web.Utils
                 zipName = "MBrowser32";
             }
             string browserBin = System.IO.Path.Combine(Application.StartupPath, zipName);
-            if (Directory.Exists(browserBin))
-            {
-                return;
-            }
             var mbrowserFile = System.IO.Path.Combine(browserBin, "MBrowser.exe");
 
             string xmlPath = Application.StartupPath + "\\UpdateList.xml";
@@ -207,7 +208,7 @@ namespace PriraRo.Web.Utils
                     FormMain.Instance.ShowInfo("未找到M浏览器的版本信息(Server)，请重试或与管理员联系！");
                     return;
                 }
-                if (Directory.Exists(mbrowserFile))
+                if (File.Exists(mbrowserFile))
                 {
                     var appVer = FileVersionInfo.GetVersionInfo(mbrowserFile).ProductVersion;
                     if (browserInfo.Ver.CompareTo(appVer) > 0)
@@ -281,25 +282,29 @@ namespace PriraRo.Web.Utils
                 var tempArchivePath = System.IO.Path.Combine(tempFolder, info.Name);
 
                 var progress = 0f;
-                WebResponse myrp = WebRequest.Create(fileUrl).GetResponse();
-                long totalBytes = myrp.ContentLength;
-                Stream st = myrp.GetResponseStream();
-                Stream so = new FileStream(tempArchivePath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
-                long totalDownloadedByte = 0;
-                byte[] by = new byte[1024];
-                int osize = st.Read(by, 0, (int)by.Length);
-                while (osize > 0 && FormMain.Instance != null)
+                using (WebResponse myrp = WebRequest.Create(fileUrl).GetResponse())
                 {
-                    totalDownloadedByte = osize + totalDownloadedByte;
-                    so.Write(by, 0, osize);
-                    osize = st.Read(by, 0, (int)by.Length);
-                    progress = (float)totalDownloadedByte / (float)totalBytes * 100;
+                    long totalBytes = myrp.ContentLength;
+                    Stream st = myrp.GetResponseStream();
+                    using (Stream so = new FileStream(tempArchivePath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write))
+                    {
+                        long totalDownloadedByte = 0;
+                        byte[] by = new byte[1024];
+                        int osize = st.Read(by, 0, (int)by.Length);
+                        while (osize > 0 && FormMain.Instance != null)
+                        {
+                            totalDownloadedByte = osize + totalDownloadedByte;
+                            so.Write(by, 0, osize);
+                            osize = st.Read(by, 0, (int)by.Length);
+                            progress = totalBytes > 0 ? (float)totalDownloadedByte / (float)totalBytes * 100 : 0;
 
-                    FormMain.Instance.ShowInfo(("正在下载M浏览器文件...") + progress.ToString("#0.00") + "%");
+                            FormMain.Instance.ShowInfo(("正在下载M浏览器文件...") + progress.ToString("#0.00") + "%");
 
+                        }
+                        so.Close();
+                        st.Close();
+                    }
                 }
-                so.Close();
-                st.Close();
                 FormMain.Instance.ShowInfo(("M浏览器文件下载完成，准备安装..."));
 
                 using (SevenZip.SevenZipExtractor Extractor = new SevenZip.SevenZipExtractor(tempArchivePath))
@@ -319,7 +324,7 @@ namespace PriraRo.Web.Utils
                 Directory.Delete(tempFolder, true);
                 FormMain.Instance.ShowInfo(("M浏览器已下载安装完成，请重新打开游戏！"));
             }
-            catch (WebException ex)
+            catch (Exception ex)
             {
                 FormMain.Instance.ShowInfo("M浏览器安装失败..." + ex.Message);
                 LogUtil.WriteErrLog(ex.Message, ex.ToString());
