@@ -4,7 +4,8 @@
  * caption buttons and the resize grip once ControlBox, MaximizeBox, MinimizeBox and NotAllowResize
  * are final. Dragging and grip resizing both release mouse capture and pass the gesture to the
  * form through FormStyleAPI.SendMessage, so no move arithmetic is done here. MaxButton is shared
- * between the Load-time builder and FormStateMaxClick, which swaps its image on every toggle.
+ * between the Load-time builder and FormStateMaxClick, which swaps its image on every toggle
+ * while the button exists (it is not built when ControlBox is off).
  */
 using System;
 using System.Drawing;
@@ -59,8 +60,8 @@ namespace PriraRo.Web.Common
         System.Windows.Forms.Button CloseButton;
 
         /// <summary>
-        /// Set by a left press on the resize grip and cleared by the first move after it, so one
-        /// press starts at most one sizing request.
+        /// Set by a left press on the resize grip and cleared by the first move with the button
+        /// still held, so one press starts at most one sizing request.
         /// </summary>
         bool IsResize;
 
@@ -167,12 +168,14 @@ namespace PriraRo.Web.Common
             if (this.WindowState == FormWindowState.Maximized)
             {
                 this.WindowState = FormWindowState.Normal;
-                MaxButton.Image = BoxResource._20;
+                if (MaxButton != null)
+                    MaxButton.Image = BoxResource._20;
             }
             else
             {
                 this.WindowState = FormWindowState.Maximized;
-                MaxButton.Image = BoxResource._22;
+                if (MaxButton != null)
+                    MaxButton.Image = BoxResource._22;
             }
         }
         //最小化
@@ -242,9 +245,9 @@ namespace PriraRo.Web.Common
 
         void PictureBox_MouseMove(object sender, MouseEventArgs e)
         {
-            // Sizing starts on the first move after a left press on the grip, not on the press
-            // itself; SC_SIZE plus WMSZ_BOTTOMRIGHT asks for sizing from the bottom-right edge.
-            if (this.IsResize)
+            // Sizing starts on the first move with the left button held after a press on the grip,
+            // not on the press itself or on a later hover; SC_SIZE plus WMSZ_BOTTOMRIGHT asks for sizing from the bottom-right edge.
+            if (this.IsResize && e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
                 FormStyleAPI.SendMessage(this.Handle, (int)FormStyleAPI.WM_SYSCOMMAND, (int)FormStyleAPI.SC_SIZE + (int)FormStyleAPI.WMSZ_BOTTOMRIGHT, 0);

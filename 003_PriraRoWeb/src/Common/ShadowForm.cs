@@ -42,8 +42,8 @@ namespace PriraRo.Web.Common
 
         private bool _ShowTaskBar;
         /// <summary>
-        /// Set by a left press on the resize grip and cleared as soon as the next mouse move starts
-        /// the system resize.
+        /// Set by a left press on the resize grip and cleared as soon as the next mouse move with
+        /// the button held starts the system resize.
         /// </summary>
         private bool IsResize = false;
 
@@ -121,8 +121,9 @@ namespace PriraRo.Web.Common
         {
             base.OnClosing(e);
 
-            // The shadow is a separate window, so it has to be closed along with the form.
-            if (Skin != null)
+            // The shadow is a separate window, so it has to be closed along with the form, but not
+            // when a closing handler cancelled the close.
+            if (Skin != null && !e.Cancel)
 
                 Skin.Close();
         }
@@ -142,12 +143,14 @@ namespace PriraRo.Web.Common
             if (this.WindowState == FormWindowState.Maximized)
             {
                 this.WindowState = FormWindowState.Normal;
-                MaxButton.Image = BoxResource._20;
+                if (MaxButton != null)
+                    MaxButton.Image = BoxResource._20;
             }
             else
             {
                 this.WindowState = FormWindowState.Maximized;
-                MaxButton.Image = BoxResource._22;
+                if (MaxButton != null)
+                    MaxButton.Image = BoxResource._22;
             }
         }
 
@@ -224,9 +227,9 @@ namespace PriraRo.Web.Common
 
         private void PictureBox_MouseMove(object sender, MouseEventArgs e)
         {
-            // The resize waits for the first move after the press, so a plain click on the grip
-            // does not start a resize.
-            if (IsResize)
+            // The resize waits for the first move with the button still held, so a plain click on
+            // the grip, or a later hover, does not start a resize.
+            if (IsResize && e.Button == MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
                 // The system command starts a Windows sizing loop from the bottom-right corner,

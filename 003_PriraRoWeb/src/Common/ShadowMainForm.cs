@@ -4,7 +4,8 @@
  * handler, wired in the designer, creates the buttons and grip from the box flags and
  * NotAllowResize as they stand at that moment. Dragging and grip sizing release capture and pass
  * the gesture to the form through FormStyleAPI.SendMessage. MaxButton links the Load-time builder
- * to FormStateMaxClick, which swaps its image on each toggle.
+ * to FormStateMaxClick, which swaps its image on each toggle while the button exists (it is not
+ * built when ControlBox is off).
  */
 using System;
 using System.Windows.Forms;
@@ -42,8 +43,8 @@ namespace PriraRo.Web.Common
         System.Windows.Forms.Button CloseButton;
 
         /// <summary>
-        /// Raised by a left press on the grip and dropped by the next move, limiting each press to
-        /// one sizing request.
+        /// Raised by a left press on the grip and dropped by the next move with the button held,
+        /// limiting each press to one sizing request.
         /// </summary>
         bool IsResize;
 
@@ -144,12 +145,14 @@ namespace PriraRo.Web.Common
             if (this.WindowState == FormWindowState.Maximized )
             {
                 this.WindowState = FormWindowState.Normal;
-                MaxButton.Image = BoxResource._20;
+                if (MaxButton != null)
+                    MaxButton.Image = BoxResource._20;
             }
             else
             {
                 this.WindowState = FormWindowState.Maximized;
-                MaxButton.Image = BoxResource._22;
+                if (MaxButton != null)
+                    MaxButton.Image = BoxResource._22;
             }
         }
         //最小化
@@ -215,9 +218,9 @@ namespace PriraRo.Web.Common
 
         void PictureBox_MouseMove(object sender, MouseEventArgs e)
         {
-            // The first move after a left press on the grip asks for sizing from the bottom-right
-            // edge via SC_SIZE plus WMSZ_BOTTOMRIGHT.
-            if (this.IsResize)
+            // The first move with the left button held after a press on the grip asks for sizing
+            // from the bottom-right edge via SC_SIZE plus WMSZ_BOTTOMRIGHT.
+            if (this.IsResize && e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
                 FormStyleAPI.SendMessage(this.Handle, (int)FormStyleAPI.WM_SYSCOMMAND, (int)FormStyleAPI.SC_SIZE + (int)FormStyleAPI.WMSZ_BOTTOMRIGHT, 0);
