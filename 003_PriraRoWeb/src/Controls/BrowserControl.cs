@@ -223,6 +223,7 @@ namespace PriraRo.Web.Controls
                     {
                         FormProgress f = new FormProgress(info);
                         f.ShowDialog();
+                        f.Dispose();
                     }
                 }
                 else
@@ -306,6 +307,7 @@ namespace PriraRo.Web.Controls
                 // and the link's href.
                 FormDownload f = new FormDownload(softTitle, softUri);
                 f.ShowDialog();
+                f.Dispose();
             }
         }
 
