@@ -2,6 +2,7 @@ using SelveRel.Interface;
 using SelveRel.Interface.Default;
 using SelveRel.Utils;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 
 namespace SelveRel.DBHelper
@@ -16,14 +17,14 @@ namespace SelveRel.DBHelper
         /// <summary>
         /// 辅助插件数据
         /// </summary>
-        private static Dictionary<string, Dictionary<string, AssistRunData>> _Datas = new Dictionary<string, Dictionary<string, AssistRunData>>();
+        private static ConcurrentDictionary<string, Dictionary<string, AssistRunData>> _Datas = new ConcurrentDictionary<string, Dictionary<string, AssistRunData>>();
 
         /// <summary>
         /// All DBHelpMem instances in the process share this one static table, keyed first by
         /// assist name and then by config Index. Two instances built with the same assist name read
         /// and write the same records.
         /// </summary>
-        private static Dictionary<string, Dictionary<string, AssistRunData>> Datas
+        private static ConcurrentDictionary<string, Dictionary<string, AssistRunData>> Datas
         {
             get { return _Datas; }
             set { _Datas = value; }
@@ -55,11 +56,14 @@ namespace SelveRel.DBHelper
             {
                 if (Datas.ContainsKey(this.GameAssistName))
                 {
-                    // The double negation reduces to ContainsKey(configID). Removal only happens
-                    // when the record exists, so an unknown ID does nothing.
-                    if (!Datas[this.GameAssistName].ContainsKey(configID) == false)
+                    lock (Datas[this.GameAssistName])
                     {
-                        Datas[this.GameAssistName].Remove(configID);
+                        // The double negation reduces to ContainsKey(configID). Removal only happens
+                        // when the record exists, so an unknown ID does nothing.
+                        if (!Datas[this.GameAssistName].ContainsKey(configID) == false)
+                        {
+                            Datas[this.GameAssistName].Remove(configID);
+                        }
                     }
                 }
             }
@@ -436,7 +440,8 @@ namespace SelveRel.DBHelper
             {
                 if (Datas.ContainsKey(this.GameAssistName))
                 {
-                    Datas.Remove(this.GameAssistName);
+                    Dictionary<string, AssistRunData> removed;
+                    Datas.TryRemove(this.GameAssistName, out removed);
                 }
             }
             catch (Exception exc)
