@@ -45,8 +45,9 @@ namespace SelveRel.DBHelper
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
             }
         }
 
@@ -156,6 +157,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return false;
             }
         }
@@ -485,6 +487,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return list_IAssistRunData;
             }
         }
@@ -507,6 +510,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return list_IAssistRunData;
             }
         }
@@ -562,6 +566,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return list_IAssistRunData;
             }
         }
@@ -612,6 +617,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return runData;
             }
         }
@@ -634,6 +640,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return processID;
             }
         }
@@ -655,6 +662,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return mainHandle;
             }
         }
@@ -676,6 +684,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return mainHandle;
             }
         }
@@ -697,6 +706,7 @@ namespace SelveRel.DBHelper
             }
             catch (Exception e)
             {
+                LogUtil.WriteErrLog(e.Message, e.StackTrace);
                 return list;
             }
         }
