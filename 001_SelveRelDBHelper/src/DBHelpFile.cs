@@ -436,7 +436,7 @@ namespace SelveRel.DBHelper
             List<IAssistRunData> list_IAssistRunData = new List<IAssistRunData>();
             try
             {
-                string strSql = "SELECT * FROM AssistRun WHERE GameAssistName='{0}' ORDER BY UrlName DESC,'N'+Name,ID";
+                string strSql = "SELECT * FROM AssistRun WHERE GameAssistName='{0}' ORDER BY UrlName DESC,'N'||Name,ID";
                 strSql = string.Format(strSql, SqlText(GameAssistName));
                 DataTable data = db.QueryData(strSql);
                 foreach (DataRow row in data.Rows)
@@ -521,7 +521,7 @@ namespace SelveRel.DBHelper
             List<IAssistRunData> list_IAssistRunData = new List<IAssistRunData>();
             try
             {
-                string strSql = "SELECT * FROM AssistRun WHERE GameAssistName='{0}' ORDER BY UrlName DESC,'N'+Name,ID";
+                string strSql = "SELECT * FROM AssistRun WHERE GameAssistName='{0}' ORDER BY UrlName DESC,'N'||Name,ID";
                 strSql = string.Format(strSql, SqlText(GameAssistName));
                 DataTable data = db.QueryData(strSql);
                 foreach (DataRow row in data.Rows)
