@@ -477,8 +477,8 @@ namespace AppMain.UI
         /// </summary>
         public void OpenGame()
         {
-            // All lookups run on a separate thread, and its status updates rely on the
-            // cross-thread check being off. Any exception is logged, not raised.
+            // All lookups run on a separate thread; its status updates and browser calls go
+            // through the UI thread. Any exception is logged, not raised.
             Thread thd = new Thread(new ThreadStart(delegate()
             {
                 try
@@ -511,10 +511,10 @@ namespace AppMain.UI
                     UrlTag = GlobalData.assistCenter.UrlInfo.RedirectTag;
                     if (GlobalData.OpenInfo.UseIE)
                     {
-                        webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl);
+                        Invoke(new MethodInvoker(() => webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl)));
                     }
 
-                    GameLogin.Login(GlobalData.assistCenter);
+                    Invoke(new MethodInvoker(() => GameLogin.Login(GlobalData.assistCenter)));
                 }
                 catch (Exception exp)
                 {
