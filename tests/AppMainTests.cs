@@ -66,6 +66,7 @@ namespace Tests
         public void Dispose()
         {
             Close();
+            Control.CheckForIllegalCrossThreadCalls = false;
             server.Dispose();
         }
 
@@ -112,7 +113,10 @@ namespace Tests
         [Fact]
         public void StartOpensTheGameAddressAndMarksTheStoreRow()
         {
+            // On, as under a debugger: a worker thread that reaches a control's window throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Run("1", false);
+            Assert.True(Control.CheckForIllegalCrossThreadCalls, "the start leaves the cross-thread check on");
             Assert.Equal("获取辅助全局数据-完成", Status);
             WaitFor(() => FactoryBrowser.Contains("LoadUrl"));
             Assert.Equal("LoadUrl " + Url("mplay.html"), FactoryBrowser.Trim());
@@ -183,12 +187,15 @@ namespace Tests
             Click(MainForm.mAssistForm, "设置ToolStripMenuItem");
             ConfigForm form = MainForm.Instance.m_ConfigForm;
             Assert.True(form.Visible);
+            Thread shownOn = null;
             Ui(() =>
             {
+                Get<Label>(form, "labInfo").TextChanged += (s, e) => shownOn = Thread.CurrentThread;
                 Get<TextBox>(form, "txtAccount").Text = "acc-new";
                 Get<Button>(form, "btnSave").PerformClick();
             });
-            WaitFor(() => Get<Label>(form, "labInfo").Text == "已成功保存配置!");
+            WaitFor(() => Get<Label>(form, "labInfo").Text == "已成功保存配置!" && shownOn != null);
+            Assert.Same(ui, shownOn);
             Assert.Equal("acc-new", new DBHelp(Store, "MGame").SelectRemoteSingleRunData("2").Account);
             Close();
 

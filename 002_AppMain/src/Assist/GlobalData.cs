@@ -32,9 +32,9 @@ namespace AppMain.Assist
         public static DBHelp dbHelp { get; set; }
 
         /// <summary>
-        /// Reads the main form's window handle, cast to Int32, each time it is used.
+        /// Reads the main form's window handle on the UI thread, cast to Int32, each time it is used.
         /// </summary>
-        public static Int32 MainHandle { get { return (Int32)MainForm.Instance.Handle; } }
+        public static Int32 MainHandle { get { return (Int32)(IntPtr)MainForm.Instance.Invoke(new Func<IntPtr>(() => MainForm.Instance.Handle)); } }
 
         /// <summary>
         /// 用户信息

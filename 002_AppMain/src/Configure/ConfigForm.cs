@@ -59,6 +59,12 @@ namespace AppMain.Configure
         /// </summary>
         public void ShowInfo(string info)
         {
+            // 服务器的答复在通信线程上到达：标签只在界面线程上修改
+            if (IsHandleCreated && InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(() => ShowInfo(info)));
+                return;
+            }
             labInfo.Text = info;
         }
 

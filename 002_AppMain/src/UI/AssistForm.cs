@@ -53,9 +53,6 @@ namespace AppMain.UI
         public AssistForm()
         {
             InitializeComponent();
-            // Turns off WinForms' cross-thread check, so the worker thread in OpenGame can call
-            // StatusInfo and write labelInfo.Text directly.
-            Control.CheckForIllegalCrossThreadCalls = false;
             // Must run after InitializeComponent, because the browser is parented to or added into
             // panelRoot, which the designer creates.
             OpenDefault();

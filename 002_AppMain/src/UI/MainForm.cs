@@ -66,7 +66,6 @@ namespace AppMain.UI
             labVer.Text = string.Format("{0}　V{1} 欢迎加入Q群：100010001（M辅助客服群） F8或Alt+X：最小化/恢复  F2：隐藏/呼出",
                 Assist.GlobalData.GameName,
                 Application.ProductVersion);
-            Control.CheckForIllegalCrossThreadCalls = false;
 
             Initialize();
         }
@@ -107,7 +106,7 @@ namespace AppMain.UI
                 {
                     BoxClient.CloseClientSocket();
                     MainThread.Instance.Stop();
-                    mAssistForm.Close();
+                    mAssistForm.Invoke(new MethodInvoker(mAssistForm.Close));
                 }
                 finally
                 {
