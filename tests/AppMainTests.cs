@@ -100,6 +100,30 @@ namespace Tests
             Call(MainForm.Instance, typeof(Control), "WndProc", Message.Create(MainForm.Instance.Handle, 0x0312, (IntPtr)id, IntPtr.Zero));
         }
 
+        /// <summary>Chooses 清除登录信息 and answers Yes; an exception of the handler fails the test.</summary>
+        private static void ClearLoginInfo()
+        {
+            Exception error = null;
+            var click = new Thread(() =>
+            {
+                try
+                {
+                    Click(MainForm.mAssistForm, "清除登录信息ToolStripMenuItem");
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            click.Start();
+            Form box = null;
+            WaitFor(() => error != null || (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "M微信玩游戏" && f != MainForm.Instance)) != null);
+            Assert.Null(error);
+            box.Invoke(new MethodInvoker(() => box.DialogResult = DialogResult.Yes));
+            Assert.True(click.Join(20000));
+            Assert.Null(error);
+        }
+
         private static void Cookies(string saved)
         {
             typeof(GlobalData).GetProperty("CookieString").SetValue(null, saved);
@@ -161,6 +185,10 @@ namespace Tests
             }
             Click(MainForm.mAssistForm, "保存登录信息ToolStripMenuItem");
             Assert.Equal("sid=c1; uid=c2", GlobalData.CookieString);
+
+            // No config loaded: nothing to save.
+            GlobalData.assistCenter.MyConfig = null;
+            Click(MainForm.mAssistForm, "保存登录信息ToolStripMenuItem");
         }
 
         [Fact]
@@ -169,15 +197,16 @@ namespace Tests
             Run("1", true);
             GlobalData.assistCenter.MyConfig.loginInfo = Url("mplay.html?redirect=old");
             GlobalData.assistCenter.utils.SaveConfig();
-            MainForm.Instance.BeginInvoke(new MethodInvoker(() => Get<ToolStripMenuItem>(MainForm.mAssistForm, "清除登录信息ToolStripMenuItem").PerformClick()));
-            Form box = null;
-            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "M微信玩游戏" && f != MainForm.Instance)) != null);
-            box.Invoke(new MethodInvoker(() => box.DialogResult = DialogResult.Yes));
+            ClearLoginInfo();
             WaitFor(() => MainForm.mAssistForm.labelInfo.Text == "登录信息清除成功!");
             Close();
 
             Run("1", true);
             Assert.Equal(string.Empty, GlobalData.assistCenter.MyConfig.loginInfo);
+
+            // No config loaded: nothing to clear.
+            GlobalData.assistCenter.MyConfig = null;
+            ClearLoginInfo();
         }
 
         [Fact]

@@ -645,6 +645,10 @@ namespace AppMain.UI
         /// </summary>
         public void SaveCookies()
         {
+            // Without a loaded config there is no URL entry to read cookies for.
+            if (GlobalData.assistCenter.MyConfig == null)
+                return;
+
             if (GlobalData.OpenInfo.UseIE)
             {
                 StringBuilder sb = new StringBuilder();
@@ -817,19 +821,19 @@ namespace AppMain.UI
 
         #region 清除登录信息
         /// <summary>
-        /// After a Yes, empties the saved login info, saves the config and navigates back to the
-        /// configured game address.
+        /// After a Yes, and while a config is loaded, empties the saved login info, saves the config
+        /// and navigates back to the configured game address.
         /// </summary>
         private void 清除登录信息ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show("确定要清除当前配置的登录信息吗？", "M微信玩游戏", MessageBoxButtons.YesNo)
                 == DialogResult.Yes)
             {
-                GlobalData.assistCenter.MyConfig.loginInfo = String.Empty;
-                GlobalData.assistCenter.utils.SaveConfig();
-                StatusInfo("登录信息清除成功!");
                 if (GlobalData.assistCenter.MyConfig != null)
                 {
+                    GlobalData.assistCenter.MyConfig.loginInfo = String.Empty;
+                    GlobalData.assistCenter.utils.SaveConfig();
+                    StatusInfo("登录信息清除成功!");
                     webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl);
                 }
             }
