@@ -201,8 +201,11 @@ namespace Tests
             WaitFor(() => MainForm.mAssistForm.labelInfo.Text == "登录信息清除成功!");
             Close();
 
-            Run("1", true);
+            Run("1", false);
             Assert.Equal(string.Empty, GlobalData.assistCenter.MyConfig.loginInfo);
+            WaitFor(() => FactoryBrowser.Contains("LoadUrl"));
+            ClearLoginInfo();
+            Assert.Equal(new[] { "LoadUrl " + Url("mplay.html"), "LoadUrl " + Url("mplay.html") }, FactoryBrowser.Trim().Split('\n').Select(l => l.Trim()));
 
             // No config loaded: nothing to clear.
             GlobalData.assistCenter.MyConfig = null;

@@ -822,7 +822,7 @@ namespace AppMain.UI
         #region 清除登录信息
         /// <summary>
         /// After a Yes, and while a config is loaded, empties the saved login info, saves the config
-        /// and navigates back to the configured game address.
+        /// and opens the configured game address again in the browser of either mode.
         /// </summary>
         private void 清除登录信息ToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -834,7 +834,14 @@ namespace AppMain.UI
                     GlobalData.assistCenter.MyConfig.loginInfo = String.Empty;
                     GlobalData.assistCenter.utils.SaveConfig();
                     StatusInfo("登录信息清除成功!");
-                    webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl);
+                    if (GlobalData.OpenInfo.UseIE)
+                    {
+                        webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl);
+                    }
+                    else
+                    {
+                        cefLoadUrl(GlobalData.assistCenter.MyConfig.GameUrl);
+                    }
                 }
             }
         }
