@@ -254,6 +254,21 @@ namespace Tests
         }
 
         [Fact]
+        public void APopUpWindowOpensAnAddressGivenAsText()
+        {
+            Run("1", true);
+            Ui(() =>
+            {
+                using (var form = new FormUrl())
+                {
+                    form.Navigate(Url("mplay.html"));
+                    Assert.Equal(new Uri(Url("mplay.html")), form.Url);
+                    Assert.Same(Get<WebBrowser>(form, "WebBrowser"), Get<Panel>(form, "containerPanel").Controls.Cast<Control>().Single());
+                }
+            });
+        }
+
+        [Fact]
         public void HideAndF2GoToTheTrayAndBackAndFunctionKeysReachTheServer()
         {
             var form = Run("1", true);

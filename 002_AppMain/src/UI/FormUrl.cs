@@ -37,11 +37,11 @@ namespace AppMain.UI
         public void Navigate(String url)
         {
             this.Url = new Uri(url);
-            WebBrowser.Navigate(this.Url);
+            (WebBrowser ?? New()).Navigate(this.Url);
         }
         public void Open(Uri url)
         {
-            New().Navigate(url);
+            (WebBrowser ?? New()).Navigate(url);
         }
         #endregion
 
