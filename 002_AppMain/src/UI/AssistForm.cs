@@ -94,10 +94,13 @@ namespace AppMain.UI
         #region 关闭游戏
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
-            // Runs before the base handler, so game resources are released even if a later handler
-            // cancels the close.
-            DisposeMe();
+            // Runs after the base handler, so a close that a handler cancels leaves the game and
+            // the form in use.
             base.OnClosing(e);
+            if (!e.Cancel)
+            {
+                DisposeMe();
+            }
         }
         #endregion
 
