@@ -349,9 +349,9 @@ namespace Tests
         {
             Run("2", true);
             MainForm.mAssistForm.WebBrowserSetCookie("split.example", "a=1; b=x=y ;A=2; c = 3");
-            Assert.Equal("A=2; c=3", Extensions.GetCookies("http://split.example"));
+            Assert.Equal("b=x=y; A=2; c=3", Extensions.GetCookies("http://split.example"));
 
-            Cookies("k=1||k=2");
+            Cookies("k=1|k=2");
             MainForm.mAssistForm.WebBrowserSetCookie();
             Assert.Contains("k=1", Extensions.GetCookies("http://www.priraro.example/"));
             Assert.Contains("k=2", Extensions.GetCookies("http://game.priraro.example/"));

@@ -675,8 +675,7 @@ namespace AppMain.UI
                     }
 
                     // Drops the '|' added after the last host. An empty cookie string for one host
-                    // leaves an empty segment, such as "c1||c3". WebBrowserSetCookie removes empty
-                    // segments, then finds fewer segments than hosts and restores nothing.
+                    // leaves an empty segment in its place, such as "c1||c3".
                     GlobalData.CookieString =
                         sb.Remove(sb.Length - 1, 1).ToString();
                 }
@@ -728,7 +727,7 @@ namespace AppMain.UI
                 if (urls.Length == 0)
                     return;
 
-                var cookies = GlobalData.CookieString.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                var cookies = GlobalData.CookieString.Split(new[] { '|' });
 
                 if (cookies.Length != urls.Length)
                     return;
@@ -749,8 +748,8 @@ namespace AppMain.UI
 
         /// <summary>
         /// Parses a "name=value; name2=value2" string and writes each pair as a cookie for
-        /// musterUrl. A part that does not split into exactly two pieces on '=' is skipped, so a
-        /// value containing '=' is lost. A later name replaces an earlier one, ignoring case.
+        /// musterUrl. A part is split at its first '=', so a value may itself contain '='; a part
+        /// without '=' is skipped. A later name replaces an earlier one, ignoring case.
         /// </summary>
         public void WebBrowserSetCookie(string musterUrl, string cookie)
         {
@@ -760,7 +759,7 @@ namespace AppMain.UI
             List<System.Net.Cookie> list = new List<System.Net.Cookie>();
             foreach (string cs in cookie.Split(new[] { ';' }))
             {
-                string[] kv = cs.Split(new[] { '=' });
+                string[] kv = cs.Split(new[] { '=' }, 2);
                 if (kv.Length == 2)
                 {
                     System.Net.Cookie newCookie = new System.Net.Cookie(kv[0].Trim(), kv[1].Trim(), "/", musterUrl);
