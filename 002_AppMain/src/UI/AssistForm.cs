@@ -694,7 +694,7 @@ namespace AppMain.UI
                 url = url.Substring(4, url.Length - 4);
                 GlobalData.CookieString = new CookieHelp(System.IO.Path.Combine(GlobalData.BrowserPath, @"cookie\Cookies")).GetCookies(url);
             }
-            // Empty cookies are not sent, but the success status below is shown in every case.
+            // Empty cookies are not sent, and the status then says that nothing was saved.
             if (!string.IsNullOrEmpty(GlobalData.CookieString))
             {
 
@@ -702,9 +702,12 @@ namespace AppMain.UI
                 values.Add(GlobalData.assistCenter.MyConfig.Index);
                 values.Add(GlobalData.CookieString);
                 MainForm.Instance.BoxSend(10036, values);
+                StatusInfo("登录信息保存成功!");
             }
-
-            StatusInfo("登录信息保存成功!");
+            else
+            {
+                StatusInfo("没有读取到登录信息，未保存!");
+            }
         }
 
         /// <summary>
