@@ -66,6 +66,7 @@ namespace Tests
         public void Dispose()
         {
             Close();
+            Control.CheckForIllegalCrossThreadCalls = false;
             server.Dispose();
         }
 
@@ -99,6 +100,30 @@ namespace Tests
             Call(MainForm.Instance, typeof(Control), "WndProc", Message.Create(MainForm.Instance.Handle, 0x0312, (IntPtr)id, IntPtr.Zero));
         }
 
+        /// <summary>Chooses 清除登录信息 and answers Yes; an exception of the handler fails the test.</summary>
+        private static void ClearLoginInfo()
+        {
+            Exception error = null;
+            var click = new Thread(() =>
+            {
+                try
+                {
+                    Click(MainForm.mAssistForm, "清除登录信息ToolStripMenuItem");
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            click.Start();
+            Form box = null;
+            WaitFor(() => error != null || (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "M微信玩游戏" && f != MainForm.Instance)) != null);
+            Assert.Null(error);
+            box.Invoke(new MethodInvoker(() => box.DialogResult = DialogResult.Yes));
+            Assert.True(click.Join(20000));
+            Assert.Null(error);
+        }
+
         private static void Cookies(string saved)
         {
             typeof(GlobalData).GetProperty("CookieString").SetValue(null, saved);
@@ -112,7 +137,10 @@ namespace Tests
         [Fact]
         public void StartOpensTheGameAddressAndMarksTheStoreRow()
         {
+            // On, as under a debugger: a worker thread that reaches a control's window throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Run("1", false);
+            Assert.True(Control.CheckForIllegalCrossThreadCalls, "the start leaves the cross-thread check on");
             Assert.Equal("获取辅助全局数据-完成", Status);
             WaitFor(() => FactoryBrowser.Contains("LoadUrl"));
             Assert.Equal("LoadUrl " + Url("mplay.html"), FactoryBrowser.Trim());
@@ -157,6 +185,10 @@ namespace Tests
             }
             Click(MainForm.mAssistForm, "保存登录信息ToolStripMenuItem");
             Assert.Equal("sid=c1; uid=c2", GlobalData.CookieString);
+
+            // No config loaded: nothing to save.
+            GlobalData.assistCenter.MyConfig = null;
+            Click(MainForm.mAssistForm, "保存登录信息ToolStripMenuItem");
         }
 
         [Fact]
@@ -165,15 +197,19 @@ namespace Tests
             Run("1", true);
             GlobalData.assistCenter.MyConfig.loginInfo = Url("mplay.html?redirect=old");
             GlobalData.assistCenter.utils.SaveConfig();
-            MainForm.Instance.BeginInvoke(new MethodInvoker(() => Get<ToolStripMenuItem>(MainForm.mAssistForm, "清除登录信息ToolStripMenuItem").PerformClick()));
-            Form box = null;
-            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "M微信玩游戏" && f != MainForm.Instance)) != null);
-            box.Invoke(new MethodInvoker(() => box.DialogResult = DialogResult.Yes));
+            ClearLoginInfo();
             WaitFor(() => MainForm.mAssistForm.labelInfo.Text == "登录信息清除成功!");
             Close();
 
-            Run("1", true);
+            Run("1", false);
             Assert.Equal(string.Empty, GlobalData.assistCenter.MyConfig.loginInfo);
+            WaitFor(() => FactoryBrowser.Contains("LoadUrl"));
+            ClearLoginInfo();
+            Assert.Equal(new[] { "LoadUrl " + Url("mplay.html"), "LoadUrl " + Url("mplay.html") }, FactoryBrowser.Trim().Split('\n').Select(l => l.Trim()));
+
+            // No config loaded: nothing to clear.
+            GlobalData.assistCenter.MyConfig = null;
+            ClearLoginInfo();
         }
 
         [Fact]
@@ -183,12 +219,15 @@ namespace Tests
             Click(MainForm.mAssistForm, "设置ToolStripMenuItem");
             ConfigForm form = MainForm.Instance.m_ConfigForm;
             Assert.True(form.Visible);
+            Thread shownOn = null;
             Ui(() =>
             {
+                Get<Label>(form, "labInfo").TextChanged += (s, e) => shownOn = Thread.CurrentThread;
                 Get<TextBox>(form, "txtAccount").Text = "acc-new";
                 Get<Button>(form, "btnSave").PerformClick();
             });
-            WaitFor(() => Get<Label>(form, "labInfo").Text == "已成功保存配置!");
+            WaitFor(() => Get<Label>(form, "labInfo").Text == "已成功保存配置!" && shownOn != null);
+            Assert.Same(ui, shownOn);
             Assert.Equal("acc-new", new DBHelp(Store, "MGame").SelectRemoteSingleRunData("2").Account);
             Close();
 
@@ -212,6 +251,21 @@ namespace Tests
             Assert.Equal("LoadUrl " + redirect + "&client=1", FactoryBrowser.Trim());
             GameLogin.Login(GlobalData.assistCenter);
             Assert.Equal(redirect + "&client=1", GlobalData.assistCenter.MyConfig.loginInfo);
+        }
+
+        [Fact]
+        public void APopUpWindowOpensAnAddressGivenAsText()
+        {
+            Run("1", true);
+            Ui(() =>
+            {
+                using (var form = new FormUrl())
+                {
+                    form.Navigate(Url("mplay.html"));
+                    Assert.Equal(new Uri(Url("mplay.html")), form.Url);
+                    Assert.Same(Get<WebBrowser>(form, "WebBrowser"), Get<Panel>(form, "containerPanel").Controls.Cast<Control>().Single());
+                }
+            });
         }
 
         [Fact]
@@ -295,9 +349,9 @@ namespace Tests
         {
             Run("2", true);
             MainForm.mAssistForm.WebBrowserSetCookie("split.example", "a=1; b=x=y ;A=2; c = 3");
-            Assert.Equal("A=2; c=3", Extensions.GetCookies("http://split.example"));
+            Assert.Equal("b=x=y; A=2; c=3", Extensions.GetCookies("http://split.example"));
 
-            Cookies("k=1||k=2");
+            Cookies("k=1|k=2");
             MainForm.mAssistForm.WebBrowserSetCookie();
             Assert.Contains("k=1", Extensions.GetCookies("http://www.priraro.example/"));
             Assert.Contains("k=2", Extensions.GetCookies("http://game.priraro.example/"));

@@ -53,9 +53,6 @@ namespace AppMain.UI
         public AssistForm()
         {
             InitializeComponent();
-            // Turns off WinForms' cross-thread check, so the worker thread in OpenGame can call
-            // StatusInfo and write labelInfo.Text directly.
-            Control.CheckForIllegalCrossThreadCalls = false;
             // Must run after InitializeComponent, because the browser is parented to or added into
             // panelRoot, which the designer creates.
             OpenDefault();
@@ -97,10 +94,13 @@ namespace AppMain.UI
         #region 关闭游戏
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
-            // Runs before the base handler, so game resources are released even if a later handler
-            // cancels the close.
-            DisposeMe();
+            // Runs after the base handler, so a close that a handler cancels leaves the game and
+            // the form in use.
             base.OnClosing(e);
+            if (!e.Cancel)
+            {
+                DisposeMe();
+            }
         }
         #endregion
 
@@ -477,8 +477,8 @@ namespace AppMain.UI
         /// </summary>
         public void OpenGame()
         {
-            // All lookups run on a separate thread, and its status updates rely on the
-            // cross-thread check being off. Any exception is logged, not raised.
+            // All lookups run on a separate thread; its status updates and browser calls go
+            // through the UI thread. Any exception is logged, not raised.
             Thread thd = new Thread(new ThreadStart(delegate()
             {
                 try
@@ -511,10 +511,10 @@ namespace AppMain.UI
                     UrlTag = GlobalData.assistCenter.UrlInfo.RedirectTag;
                     if (GlobalData.OpenInfo.UseIE)
                     {
-                        webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl);
+                        Invoke(new MethodInvoker(() => webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl)));
                     }
 
-                    GameLogin.Login(GlobalData.assistCenter);
+                    Invoke(new MethodInvoker(() => GameLogin.Login(GlobalData.assistCenter)));
                 }
                 catch (Exception exp)
                 {
@@ -648,6 +648,10 @@ namespace AppMain.UI
         /// </summary>
         public void SaveCookies()
         {
+            // Without a loaded config there is no URL entry to read cookies for.
+            if (GlobalData.assistCenter.MyConfig == null)
+                return;
+
             if (GlobalData.OpenInfo.UseIE)
             {
                 StringBuilder sb = new StringBuilder();
@@ -671,8 +675,7 @@ namespace AppMain.UI
                     }
 
                     // Drops the '|' added after the last host. An empty cookie string for one host
-                    // leaves an empty segment, such as "c1||c3". WebBrowserSetCookie removes empty
-                    // segments, then finds fewer segments than hosts and restores nothing.
+                    // leaves an empty segment in its place, such as "c1||c3".
                     GlobalData.CookieString =
                         sb.Remove(sb.Length - 1, 1).ToString();
                 }
@@ -691,7 +694,7 @@ namespace AppMain.UI
                 url = url.Substring(4, url.Length - 4);
                 GlobalData.CookieString = new CookieHelp(System.IO.Path.Combine(GlobalData.BrowserPath, @"cookie\Cookies")).GetCookies(url);
             }
-            // Empty cookies are not sent, but the success status below is shown in every case.
+            // Empty cookies are not sent, and the status then says that nothing was saved.
             if (!string.IsNullOrEmpty(GlobalData.CookieString))
             {
 
@@ -699,9 +702,12 @@ namespace AppMain.UI
                 values.Add(GlobalData.assistCenter.MyConfig.Index);
                 values.Add(GlobalData.CookieString);
                 MainForm.Instance.BoxSend(10036, values);
+                StatusInfo("登录信息保存成功!");
             }
-
-            StatusInfo("登录信息保存成功!");
+            else
+            {
+                StatusInfo("没有读取到登录信息，未保存!");
+            }
         }
 
         /// <summary>
@@ -724,7 +730,7 @@ namespace AppMain.UI
                 if (urls.Length == 0)
                     return;
 
-                var cookies = GlobalData.CookieString.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                var cookies = GlobalData.CookieString.Split(new[] { '|' });
 
                 if (cookies.Length != urls.Length)
                     return;
@@ -745,8 +751,8 @@ namespace AppMain.UI
 
         /// <summary>
         /// Parses a "name=value; name2=value2" string and writes each pair as a cookie for
-        /// musterUrl. A part that does not split into exactly two pieces on '=' is skipped, so a
-        /// value containing '=' is lost. A later name replaces an earlier one, ignoring case.
+        /// musterUrl. A part is split at its first '=', so a value may itself contain '='; a part
+        /// without '=' is skipped. A later name replaces an earlier one, ignoring case.
         /// </summary>
         public void WebBrowserSetCookie(string musterUrl, string cookie)
         {
@@ -756,7 +762,7 @@ namespace AppMain.UI
             List<System.Net.Cookie> list = new List<System.Net.Cookie>();
             foreach (string cs in cookie.Split(new[] { ';' }))
             {
-                string[] kv = cs.Split(new[] { '=' });
+                string[] kv = cs.Split(new[] { '=' }, 2);
                 if (kv.Length == 2)
                 {
                     System.Net.Cookie newCookie = new System.Net.Cookie(kv[0].Trim(), kv[1].Trim(), "/", musterUrl);
@@ -820,20 +826,27 @@ namespace AppMain.UI
 
         #region 清除登录信息
         /// <summary>
-        /// After a Yes, empties the saved login info, saves the config and navigates back to the
-        /// configured game address.
+        /// After a Yes, and while a config is loaded, empties the saved login info, saves the config
+        /// and opens the configured game address again in the browser of either mode.
         /// </summary>
         private void 清除登录信息ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show("确定要清除当前配置的登录信息吗？", "M微信玩游戏", MessageBoxButtons.YesNo)
                 == DialogResult.Yes)
             {
-                GlobalData.assistCenter.MyConfig.loginInfo = String.Empty;
-                GlobalData.assistCenter.utils.SaveConfig();
-                StatusInfo("登录信息清除成功!");
                 if (GlobalData.assistCenter.MyConfig != null)
                 {
-                    webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl);
+                    GlobalData.assistCenter.MyConfig.loginInfo = String.Empty;
+                    GlobalData.assistCenter.utils.SaveConfig();
+                    StatusInfo("登录信息清除成功!");
+                    if (GlobalData.OpenInfo.UseIE)
+                    {
+                        webBrowser.Navigate(GlobalData.assistCenter.MyConfig.GameUrl);
+                    }
+                    else
+                    {
+                        cefLoadUrl(GlobalData.assistCenter.MyConfig.GameUrl);
+                    }
                 }
             }
         }
