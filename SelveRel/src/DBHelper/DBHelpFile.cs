@@ -221,7 +221,7 @@ namespace SelveRel.DBHelper
                 strSql = string.Format(strSql, SqlText(GameAssistName), SqlText(id));
                 db.ExeSQL(strSql);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 try
                 {
@@ -464,7 +464,7 @@ namespace SelveRel.DBHelper
                         {
                             DateTime dtStart = Convert.ToDateTime(row["StartTime"].ToString());
                             TimeSpan cha = DateTime.Now.Subtract(dtStart);
-                            runData.RunTime = (int)cha.TotalSeconds; ;
+                            runData.RunTime = (int)cha.TotalSeconds;
                         }
                         runData.Operate = "停止";
                     }
@@ -544,7 +544,7 @@ namespace SelveRel.DBHelper
                         {
                             DateTime dtStart = Convert.ToDateTime(row["StartTime"].ToString());
                             TimeSpan cha = DateTime.Now.Subtract(dtStart);
-                            runData.RunTime = (int)cha.TotalSeconds; ;
+                            runData.RunTime = (int)cha.TotalSeconds;
                         }
                         runData.Operate = "停止";
                     }
@@ -596,7 +596,7 @@ namespace SelveRel.DBHelper
                         {
                             DateTime dtStart = Convert.ToDateTime(row["StartTime"].ToString());
                             TimeSpan cha = DateTime.Now.Subtract(dtStart);
-                            runData.RunTime = (int)cha.TotalSeconds; ;
+                            runData.RunTime = (int)cha.TotalSeconds;
                         }
                         runData.Operate = "停止";
                     }

@@ -58,9 +58,8 @@ namespace SelveRel.DBHelper
                 {
                     lock (Datas[this.GameAssistName])
                     {
-                        // The double negation reduces to ContainsKey(configID). Removal only happens
-                        // when the record exists, so an unknown ID does nothing.
-                        if (!Datas[this.GameAssistName].ContainsKey(configID) == false)
+                        // Removal only happens when the record exists, so an unknown ID does nothing.
+                        if (Datas[this.GameAssistName].ContainsKey(configID))
                         {
                             Datas[this.GameAssistName].Remove(configID);
                         }
