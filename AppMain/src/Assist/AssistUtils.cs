@@ -68,7 +68,7 @@ namespace AppMain.Assist
                 // Code 0 means the save succeeded, and any other code shows the failure text.
                 // Nothing is shown when the config form is not open.
                 if (result.Code == 0)
-                    MainForm.Instance.m_ConfigForm.ShowInfo(string.Format("已成功保存配置!"));
+                    MainForm.Instance.m_ConfigForm.ShowInfo("已成功保存配置!");
                 else
                     MainForm.Instance.m_ConfigForm.ShowInfo("保存配置失败！");
             }
@@ -81,7 +81,7 @@ namespace AppMain.Assist
             assistCenter.CurrentPrices = GlobalData.AssistPrices.Find(n => n.ID == assistCenter.MyConfig.FunctionVer);
             if (assistCenter.CurrentPrices == null)
             {
-                Tools.WriteTaskLog("设置出错", string.Format("未找到您所指定的版本，请检查设置，指定正确的运行版本！"));
+                Tools.WriteTaskLog("设置出错", "未找到您所指定的版本，请检查设置，指定正确的运行版本！");
                 return;
             }
         }

@@ -28,8 +28,8 @@ namespace AppMain.Assist
             {
                 // 256 and 257 are the Win32 key-down and key-up messages, sent back to back as one
                 // key press.
-                int a = Win32API.SendMessage(assistCenter.FlashHwnd, 256, (IntPtr)KeyValue, (IntPtr.Zero));
-                int a1 = Win32API.SendMessage(assistCenter.FlashHwnd, 257, (IntPtr)KeyValue, (IntPtr.Zero));
+                Win32API.SendMessage(assistCenter.FlashHwnd, 256, (IntPtr)KeyValue, IntPtr.Zero);
+                Win32API.SendMessage(assistCenter.FlashHwnd, 257, (IntPtr)KeyValue, IntPtr.Zero);
             }
             else
             {
@@ -45,8 +45,8 @@ namespace AppMain.Assist
                 // Packed like L in MouseClick(Point): high word 0x14 is y = 20 and low word 0x38
                 // is x = 56, the same point the CEF branch clicks.
                 IntPtr L = (IntPtr)0x00140038;
-                int a = Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_LBUTTONDOWN, W, L);
-                int b = Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_LBUTTONUP, W, L);
+                Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_LBUTTONDOWN, W, L);
+                Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_LBUTTONUP, W, L);
             }
             else
             {
@@ -58,11 +58,11 @@ namespace AppMain.Assist
         {
             var pos = TruePoint(this.pHide);
             IntPtr W = IntPtr.Zero; 
-            // Hovers over the shifted pHide point (0x0200 and 0x02A1 are the Win32 mouse-move and
-            // mouse-hover messages), then clicks the shifted pHideAll point.
+            // Hovers over the shifted pHide point (0x02A1 is the Win32 mouse-hover message), then
+            // clicks the shifted pHideAll point.
             IntPtr L = (IntPtr)( pos.Y << 16 | pos.X);
-            int a = Win32API.SendMessage(assistCenter.FlashHwnd, 0x0200, W, L);
-            int b = Win32API.SendMessage(assistCenter.FlashHwnd, 0x02A1, W, L);
+            Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_MOUSEMOVE, W, L);
+            Win32API.SendMessage(assistCenter.FlashHwnd, 0x02A1, W, L);
 
              pos = TruePoint(this.pHideAll);
             MouseClick(pos);
@@ -72,21 +72,20 @@ namespace AppMain.Assist
         {
             IntPtr W = IntPtr.Zero; //消息附加信息
             IntPtr L = (IntPtr)(p.Y << 16 | p.X);
-            int a = Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_LBUTTONDOWN, W, L);
-            int b = Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_LBUTTONUP, W, L);
+            Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_LBUTTONDOWN, W, L);
+            Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_LBUTTONUP, W, L);
         }
 
 
         public void MouseMove()
         {
-            var height = MainForm.Instance.Width / 2;
-            var width = MainForm.Instance.Height / 2;
+            var x = MainForm.Instance.Width / 2;
+            var y = MainForm.Instance.Height / 2;
 
             IntPtr W = IntPtr.Zero; //消息附加信息
-            // height holds half the form width and width holds half its height, so x = Width / 2
-            // and y = Height / 2; a 1000x600 form gives (500, 300).
-            IntPtr L = (IntPtr)(width << 16 | height);
-            int b = Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_MOUSEMOVE, W, L);
+            // The middle of the form: a 1000x600 form gives (500, 300).
+            IntPtr L = (IntPtr)(y << 16 | x);
+            Win32API.SendMessage(assistCenter.FlashHwnd, Win32API.WM_MOUSEMOVE, W, L);
         }
 
         System.Drawing.Point TruePoint(System.Drawing.Point org)

@@ -73,7 +73,6 @@ namespace AppMain.UI
         /// </summary>
         private void DisposeMe()
         {
-            String index = GlobalData.OpenInfo.ConfigID;
             try
             {
                 // assistCenter is disposed before the form itself. Any exception from either call
@@ -84,7 +83,7 @@ namespace AppMain.UI
                 }
                 Dispose(true);
             }
-            catch (Exception exp)
+            catch (Exception)
             {
             }
         }
@@ -150,7 +149,7 @@ namespace AppMain.UI
         {
             #region --
             int hwndPromptDialog = 0;
-            int hwnd112 = 0;
+            int hwndWebBrowserDialog = 0;
             // Gives the dialog time to appear before the first search.
             System.Threading.Thread.Sleep(2000);
             do
@@ -166,9 +165,9 @@ namespace AppMain.UI
                     System.Threading.Thread.Sleep(100);
                     if (hwnd > 0)
                     {
-                        IntPtr ip = new IntPtr((int)0);
-                        Win32API.SendMessage((IntPtr)hwnd, 513, ip, ip); //鼠标左键按下
-                        Win32API.SendMessage((IntPtr)hwnd, 514, ip, ip); //鼠标左键抬起
+                        IntPtr ip = IntPtr.Zero;
+                        Win32API.SendMessage((IntPtr)hwnd, Win32API.WM_LBUTTONDOWN, ip, ip); //鼠标左键按下
+                        Win32API.SendMessage((IntPtr)hwnd, Win32API.WM_LBUTTONUP, ip, ip); //鼠标左键抬起
                     }
                     else
                     {
@@ -192,20 +191,20 @@ namespace AppMain.UI
                             hwnd = Win32API.FindWindowEx(ctrlNotifySink7, 0, "Button", "&Leave this page");
                         }
                         System.Threading.Thread.Sleep(100);
-                        IntPtr ip = new IntPtr((int)0);
-                        Win32API.SendMessage((IntPtr)hwnd, 513, ip, ip); //鼠标左键按下
-                        Win32API.SendMessage((IntPtr)hwnd, 514, ip, ip); //鼠标左键抬起
+                        IntPtr ip = IntPtr.Zero;
+                        Win32API.SendMessage((IntPtr)hwnd, Win32API.WM_LBUTTONDOWN, ip, ip); //鼠标左键按下
+                        Win32API.SendMessage((IntPtr)hwnd, Win32API.WM_LBUTTONUP, ip, ip); //鼠标左键抬起
                     }
                 }
                 // A second dialog title is checked on the same pass, independently of the first.
-                hwnd112 = Win32API.FindWindow(null, "Web 浏览器"); //离开此页时会出现此对话框
-                if (hwnd112 > 0)
+                hwndWebBrowserDialog = Win32API.FindWindow(null, "Web 浏览器"); //离开此页时会出现此对话框
+                if (hwndWebBrowserDialog > 0)
                 {
-                    hwnd = Win32API.FindWindowEx(hwnd112, 0, "Button", "确定");
+                    hwnd = Win32API.FindWindowEx(hwndWebBrowserDialog, 0, "Button", "确定");
                     System.Threading.Thread.Sleep(100);
-                    IntPtr ip = new IntPtr((int)0);
-                    Win32API.SendMessage((IntPtr)hwnd, 513, ip, ip); //鼠标左键按下
-                    Win32API.SendMessage((IntPtr)hwnd, 514, ip, ip); //鼠标左键抬起
+                    IntPtr ip = IntPtr.Zero;
+                    Win32API.SendMessage((IntPtr)hwnd, Win32API.WM_LBUTTONDOWN, ip, ip); //鼠标左键按下
+                    Win32API.SendMessage((IntPtr)hwnd, Win32API.WM_LBUTTONUP, ip, ip); //鼠标左键抬起
                 }
             }
             while (TryFind()); //存在就循环
@@ -220,7 +219,7 @@ namespace AppMain.UI
         private bool TryFind()
         {
             int hwndPromptDialog = 0;
-            int hwnd112 = 0;
+            int hwndWebBrowserDialog = 0;
 
             hwndPromptDialog = Win32API.FindWindow(null, "Windows Internet Explorer"); //离开此页时会出现此对话框
             if (hwndPromptDialog != 0)
@@ -228,8 +227,8 @@ namespace AppMain.UI
                 return true;
             }
 
-            hwnd112 = Win32API.FindWindow(null, "Web 浏览器"); //离开此页时会出现此对话框
-            if (hwnd112 != 0)
+            hwndWebBrowserDialog = Win32API.FindWindow(null, "Web 浏览器"); //离开此页时会出现此对话框
+            if (hwndWebBrowserDialog != 0)
             {
                 return true;
             }
@@ -423,7 +422,7 @@ namespace AppMain.UI
 
         /// <summary>
         /// Decides where a pop-up opens. A null URL is cancelled. about:blank opens in a new
-        /// FormUrl window unless bit 32 of NavigationContext is set. Any other URL opens in FormUrl
+        /// FormUrl window unless NavigationContext has HtmlDialog set. Any other URL opens in FormUrl
         /// only when a Flash window handle is found. Otherwise the pop-up is cancelled and the URL
         /// is loaded in this tab instead.
         /// </summary>
@@ -437,7 +436,7 @@ namespace AppMain.UI
             }
             if (e.Url.AbsoluteUri == "about:blank")
             {
-                if (((int)e.NavigationContext & 32) != 32)
+                if ((e.NavigationContext & UrlContext.HtmlDialog) != UrlContext.HtmlDialog)
                 {
                     FormUrl newForm = new FormUrl();
                     ExtendedWebBrowser browser = newForm.New();
@@ -545,11 +544,11 @@ namespace AppMain.UI
 
         /// <summary>
         /// Maps three function keys to one server command, 17001, sent with the user name and a
-        /// type value. For example, KeyCode 117 sends type "2". Any other key sends nothing.
+        /// type value. For example, F6 sends type "2". Any other key sends nothing.
         /// </summary>
         public void ProcessKeyDown(int KeyCode)
         {
-            if (KeyCode == 118)//F7
+            if (KeyCode == (int)Keys.F7)
             {
                 IList<KeyValuePair<string, string>> KeyData = new List<KeyValuePair<string, string>>();
                 KeyValuePair<string, string> user = new KeyValuePair<string, string>("UserName", GlobalData.MUser.UserName);
@@ -559,7 +558,7 @@ namespace AppMain.UI
                 MainForm.Instance.BoxSend(17001, KeyData);
             }
 
-            if (KeyCode == 117)//F6
+            if (KeyCode == (int)Keys.F6)
             {
                 IList<KeyValuePair<string, string>> KeyData = new List<KeyValuePair<string, string>>();
                 KeyValuePair<string, string> user = new KeyValuePair<string, string>("UserName", GlobalData.MUser.UserName);
@@ -569,7 +568,7 @@ namespace AppMain.UI
                 MainForm.Instance.BoxSend(17001, KeyData);
             }
 
-            if (KeyCode == 120)//F9
+            if (KeyCode == (int)Keys.F9)
             {
                 IList<KeyValuePair<string, string>> KeyData = new List<KeyValuePair<string, string>>();
                 KeyValuePair<string, string> user = new KeyValuePair<string, string>("UserName", GlobalData.MUser.UserName);
