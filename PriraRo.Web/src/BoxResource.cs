@@ -13,27 +13,27 @@ namespace PriraRo.Web
         }
 
         /// <summary>未登录的用户图标</summary>
-        internal static readonly Image _12_gray = Blank(32, 32);
+        internal static readonly Image UserLoggedOut = Blank(32, 32);
 
         /// <summary>已登录的用户图标</summary>
-        internal static readonly Image _13_gray = Blank(32, 32);
+        internal static readonly Image UserLoggedIn = Blank(32, 32);
 
         /// <summary>最大化</summary>
-        internal static readonly Image _20 = Blank(16, 16);
+        internal static readonly Image Maximize = Blank(16, 16);
 
         /// <summary>最小化</summary>
-        internal static readonly Image _21 = Blank(16, 16);
+        internal static readonly Image Minimize = Blank(16, 16);
 
         /// <summary>还原</summary>
-        internal static readonly Image _22 = Blank(16, 16);
+        internal static readonly Image Restore = Blank(16, 16);
 
         /// <summary>关闭</summary>
-        internal static readonly Image _23 = Blank(16, 16);
+        internal static readonly Image Close = Blank(16, 16);
 
         /// <summary>关闭（鼠标悬停）</summary>
-        internal static readonly Image _24 = Blank(16, 16);
+        internal static readonly Image CloseHover = Blank(16, 16);
 
         /// <summary>调整大小</summary>
-        internal static readonly Image _26 = Blank(16, 16);
+        internal static readonly Image ResizeGrip = Blank(16, 16);
     }
 }

@@ -10,7 +10,6 @@ namespace PriraRo.Web.Common
     {
         public const int WM_NCLBUTTONDOWN = 0x00A1;
         public const int HTCAPTION = 2;
-        public const int HT_CAPTION = 0x0002;
         public const int WM_SYSCOMMAND = 0x0112;
         public const int SC_SIZE = 0xF000;
         public const int WMSZ_BOTTOMRIGHT = 8;

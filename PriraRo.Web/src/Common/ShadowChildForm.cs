@@ -106,7 +106,7 @@ namespace PriraRo.Web.Common
 
         /// <summary>
         /// Runs on every move over panelTop, not only on press: any move with the left button held
-        /// releases capture and sends the form message 161 with wParam 2.
+        /// releases capture and sends the form WM_NCLBUTTONDOWN with HTCAPTION.
         /// </summary>
         public void ControlMouseMove(object sender, MouseEventArgs e)
         {
@@ -117,7 +117,7 @@ namespace PriraRo.Web.Common
                 // control under the cursor; the message that follows goes to the form's own
                 // handle.
                 FormStyleAPI.ReleaseCapture();
-                FormStyleAPI.SendMessage(this.Handle, 161, 2, 0);
+                FormStyleAPI.SendMessage(this.Handle, FormStyleAPI.WM_NCLBUTTONDOWN, FormStyleAPI.HTCAPTION, 0);
             }
         }
 
@@ -163,19 +163,19 @@ namespace PriraRo.Web.Common
                 return;
             }
             // Toggles between Maximized and Normal; a Minimized form falls into the else branch
-            // and goes straight to Maximized. The image follows the new state: _20 when restored,
-            // _22 when maximised, matching the _20 the button is created with.
+            // and goes straight to Maximized. The image follows the new state: Maximize when
+            // restored, Restore when maximised, matching the Maximize the button is created with.
             if (this.WindowState == FormWindowState.Maximized)
             {
                 this.WindowState = FormWindowState.Normal;
                 if (MaxButton != null)
-                    MaxButton.Image = BoxResource._20;
+                    MaxButton.Image = BoxResource.Maximize;
             }
             else
             {
                 this.WindowState = FormWindowState.Maximized;
                 if (MaxButton != null)
-                    MaxButton.Image = BoxResource._22;
+                    MaxButton.Image = BoxResource.Restore;
             }
         }
         //最小化
@@ -186,12 +186,12 @@ namespace PriraRo.Web.Common
 
         private void BtnClose_MouseEnter(object sender, EventArgs e)
         {
-            ((Button)sender).Image = BoxResource._24;
+            ((Button)sender).Image = BoxResource.CloseHover;
         }
 
         private void BtnClose_MouseLeave(object sender, EventArgs e)
         {
-            ((Button)sender).Image = BoxResource._23;
+            ((Button)sender).Image = BoxResource.Close;
         }
 
         private void IrregularForm_Load(object sender, EventArgs e)
@@ -228,7 +228,7 @@ namespace PriraRo.Web.Common
         private void AddResizeImage()
         {
             System.Windows.Forms.PictureBox pb = new PictureBox();
-            Image Img = BoxResource._26;
+            Image Img = BoxResource.ResizeGrip;
             pb.Image = Img;
             pb.Location = new Point(ClientRectangle.Width - 25, ClientRectangle.Height - 25);
             pb.Size = new System.Drawing.Size(25, 25);
@@ -250,7 +250,7 @@ namespace PriraRo.Web.Common
             if (this.IsResize && e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
-                FormStyleAPI.SendMessage(this.Handle, (int)FormStyleAPI.WM_SYSCOMMAND, (int)FormStyleAPI.SC_SIZE + (int)FormStyleAPI.WMSZ_BOTTOMRIGHT, 0);
+                FormStyleAPI.SendMessage(this.Handle, FormStyleAPI.WM_SYSCOMMAND, FormStyleAPI.SC_SIZE + FormStyleAPI.WMSZ_BOTTOMRIGHT, 0);
                 // Cleared right away so later moves do not send a second request.
                 this.IsResize = false;
             }
@@ -301,7 +301,7 @@ namespace PriraRo.Web.Common
                     // not added to Controls, so it never appears and its slot stays null.
                     if (!this.MaximizeBox) return vBtn;
                     vBtn.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(215,218,218);
-                    vBtn.Image = BoxResource._20;
+                    vBtn.Image = BoxResource.Maximize;
                     vBtn.Name = "btnMax";
                     vBtn.Click += FormStateMaxClick;//最大化按钮
                     m_WindowButtons[(int)buttonType] = vBtn;
@@ -310,7 +310,7 @@ namespace PriraRo.Web.Common
                 case WindowButtonType.Min:
                     if (!this.MinimizeBox) return vBtn;//最小化按钮
                     vBtn.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(215, 218, 218);
-                    vBtn.Image = BoxResource._21;
+                    vBtn.Image = BoxResource.Minimize;
                     vBtn.Name = "btnMin"; ;
                     vBtn.Click += btnMin_Click;
                     m_WindowButtons[(int)buttonType] = vBtn;
@@ -321,7 +321,7 @@ namespace PriraRo.Web.Common
                 case WindowButtonType.Close:
                     vBtn.FlatAppearance.MouseOverBackColor = Color.Red;
                     vBtn.BackColor = Color.Red;
-                    vBtn.Image = BoxResource._24;
+                    vBtn.Image = BoxResource.CloseHover;
                     vBtn.Name = "btnClose";
                     vBtn.Click += btnClose_Click;
                     m_WindowButtons[(int)buttonType] = vBtn;
@@ -399,7 +399,7 @@ namespace PriraRo.Web.Common
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
-                FormStyleAPI.SendMessage(this.Handle, 161, 2, 0);
+                FormStyleAPI.SendMessage(this.Handle, FormStyleAPI.WM_NCLBUTTONDOWN, FormStyleAPI.HTCAPTION, 0);
             }
         }
 

@@ -105,7 +105,7 @@ namespace PriraRo.Web.Common
             if (e.Button == MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
-                FormStyleAPI.SendMessage((IntPtr)Handle, FormStyleAPI.WM_NCLBUTTONDOWN, FormStyleAPI.HT_CAPTION, 0);
+                FormStyleAPI.SendMessage(Handle, FormStyleAPI.WM_NCLBUTTONDOWN, FormStyleAPI.HTCAPTION, 0);
             }
         }
 
@@ -144,13 +144,13 @@ namespace PriraRo.Web.Common
             {
                 this.WindowState = FormWindowState.Normal;
                 if (MaxButton != null)
-                    MaxButton.Image = BoxResource._20;
+                    MaxButton.Image = BoxResource.Maximize;
             }
             else
             {
                 this.WindowState = FormWindowState.Maximized;
                 if (MaxButton != null)
-                    MaxButton.Image = BoxResource._22;
+                    MaxButton.Image = BoxResource.Restore;
             }
         }
 
@@ -161,12 +161,12 @@ namespace PriraRo.Web.Common
 
         private void BtnClose_MouseEnter(object sender, EventArgs e)
         {
-            (sender as Button).Image = BoxResource._24;
+            (sender as Button).Image = BoxResource.CloseHover;
         }
 
         private void BtnClose_MouseLeave(object sender, EventArgs e)
         {
-            (sender as Button).Image = BoxResource._23;
+            (sender as Button).Image = BoxResource.Close;
         }
 
         private void IrregularForm_Load(object sender, EventArgs e)
@@ -202,7 +202,7 @@ namespace PriraRo.Web.Common
         {
             var pictureBox = new PictureBox();
 
-            pictureBox.Image = BoxResource._26;
+            pictureBox.Image = BoxResource.ResizeGrip;
 
             // A 25x25 box in the bottom-right corner; the anchor keeps it there as the form
             // resizes.
@@ -234,7 +234,7 @@ namespace PriraRo.Web.Common
                 FormStyleAPI.ReleaseCapture();
                 // The system command starts a Windows sizing loop from the bottom-right corner,
                 // which follows the mouse until release.
-                FormStyleAPI.SendMessage((IntPtr)this.Handle, FormStyleAPI.WM_SYSCOMMAND, FormStyleAPI.SC_SIZE + FormStyleAPI.WMSZ_BOTTOMRIGHT, 0);
+                FormStyleAPI.SendMessage(this.Handle, FormStyleAPI.WM_SYSCOMMAND, FormStyleAPI.SC_SIZE + FormStyleAPI.WMSZ_BOTTOMRIGHT, 0);
                 IsResize = false;
             }
         }
@@ -279,7 +279,7 @@ namespace PriraRo.Web.Common
                         if (this.MaximizeBox == false) return btn;
 
                         btn.FlatAppearance.MouseOverBackColor = Color.FromArgb(215, 218, 218);
-                        btn.Image = BoxResource._20;
+                        btn.Image = BoxResource.Maximize;
                         btn.Name = "btnMax";
                         btn.Click += FormStateMaxClick;
                         // Storing the button lets UpdateWindowButtonPosition find it.
@@ -291,7 +291,7 @@ namespace PriraRo.Web.Common
                     {
                         if (this.MinimizeBox == false) return btn;
                         btn.FlatAppearance.MouseOverBackColor = Color.FromArgb(215, 218, 218);
-                        btn.Image = BoxResource._21;
+                        btn.Image = BoxResource.Minimize;
                         btn.Name = "btnMin";
                         btn.Click += btnMin_Click;
                         m_WindowButtons[(int)buttonType] = btn;
@@ -302,7 +302,7 @@ namespace PriraRo.Web.Common
                     {
                         btn.FlatAppearance.MouseOverBackColor = Color.Red;
                         btn.BackColor = Color.Red;
-                        btn.Image = BoxResource._24;
+                        btn.Image = BoxResource.CloseHover;
 
                         btn.Name = "btnClose";
                         btn.Click += btnClose_Click;
@@ -367,7 +367,7 @@ namespace PriraRo.Web.Common
             if (e.Button == MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
-                FormStyleAPI.SendMessage((IntPtr)Handle, FormStyleAPI.WM_NCLBUTTONDOWN, FormStyleAPI.HT_CAPTION, 0);
+                FormStyleAPI.SendMessage(Handle, FormStyleAPI.WM_NCLBUTTONDOWN, FormStyleAPI.HTCAPTION, 0);
             }
         }
 

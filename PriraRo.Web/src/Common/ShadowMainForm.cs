@@ -87,7 +87,7 @@ namespace PriraRo.Web.Common
 
         /// <summary>
         /// Fires on every move over panelTop; only moves with the left button held start a drag, by
-        /// releasing capture and sending the form message 161 with wParam 2.
+        /// releasing capture and sending the form WM_NCLBUTTONDOWN with HTCAPTION.
         /// </summary>
         public void ControlMouseMove(object sender, MouseEventArgs e)
         {
@@ -97,7 +97,7 @@ namespace PriraRo.Web.Common
                 // The press gave capture to the control under the cursor, so it is released before
                 // the message is sent to the form's handle.
                 FormStyleAPI.ReleaseCapture();
-                FormStyleAPI.SendMessage(this.Handle, 161, 2, 0);
+                FormStyleAPI.SendMessage(this.Handle, FormStyleAPI.WM_NCLBUTTONDOWN, FormStyleAPI.HTCAPTION, 0);
             }
         }
 
@@ -140,19 +140,19 @@ namespace PriraRo.Web.Common
             {
                 return;
             }
-            // Maximized goes to Normal with image _20; Normal or Minimized goes to Maximized with
-            // image _22.
+            // Maximized goes to Normal with image Maximize; Normal or Minimized goes to Maximized
+            // with image Restore.
             if (this.WindowState == FormWindowState.Maximized )
             {
                 this.WindowState = FormWindowState.Normal;
                 if (MaxButton != null)
-                    MaxButton.Image = BoxResource._20;
+                    MaxButton.Image = BoxResource.Maximize;
             }
             else
             {
                 this.WindowState = FormWindowState.Maximized;
                 if (MaxButton != null)
-                    MaxButton.Image = BoxResource._22;
+                    MaxButton.Image = BoxResource.Restore;
             }
         }
         //最小化
@@ -163,12 +163,12 @@ namespace PriraRo.Web.Common
 
         private void BtnClose_MouseEnter(object sender, EventArgs e)
         {
-             ((Button)sender).Image = BoxResource._24;
+             ((Button)sender).Image = BoxResource.CloseHover;
         }
 
         private void BtnClose_MouseLeave(object sender, EventArgs e)
         {
-            ((Button)sender).Image = BoxResource._23;
+            ((Button)sender).Image = BoxResource.Close;
         }
 
         private void IrregularForm_Load(object sender, EventArgs e)
@@ -202,7 +202,7 @@ namespace PriraRo.Web.Common
         private void AddResizeImage()
         {
             System.Windows.Forms.PictureBox pb = new PictureBox();
-            Image Img = BoxResource._26;
+            Image Img = BoxResource.ResizeGrip;
             pb.Image = Img;
             pb.Location = new Point(ClientRectangle.Width - 25, ClientRectangle.Height - 25);
             pb.Size = new System.Drawing.Size(25, 25);
@@ -223,7 +223,7 @@ namespace PriraRo.Web.Common
             if (this.IsResize && e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
-                FormStyleAPI.SendMessage(this.Handle, (int)FormStyleAPI.WM_SYSCOMMAND, (int)FormStyleAPI.SC_SIZE + (int)FormStyleAPI.WMSZ_BOTTOMRIGHT, 0);
+                FormStyleAPI.SendMessage(this.Handle, FormStyleAPI.WM_SYSCOMMAND, FormStyleAPI.SC_SIZE + FormStyleAPI.WMSZ_BOTTOMRIGHT, 0);
                 // Reset at once so one press yields one request.
                 this.IsResize = false;
             }
@@ -272,7 +272,7 @@ namespace PriraRo.Web.Common
                     // stays null.
                     if (!this.MaximizeBox) return vBtn;
                     vBtn.FlatAppearance.MouseOverBackColor =System.Drawing.Color.FromArgb(215, 218, 218);
-                    vBtn.Image =BoxResource._20;
+                    vBtn.Image =BoxResource.Maximize;
                     vBtn.Name = "btnMax";
                     vBtn.Click += FormStateMaxClick;//最大化按钮
                     m_WindowButtons[(int)buttonType] = vBtn;
@@ -281,7 +281,7 @@ namespace PriraRo.Web.Common
                 case WindowButtonType.Min:
                     if (!this.MinimizeBox) return vBtn;//最小化按钮
                     vBtn.FlatAppearance.MouseOverBackColor =System.Drawing.Color.FromArgb(215, 218, 218);
-                    vBtn.Image =BoxResource._21;
+                    vBtn.Image =BoxResource.Minimize;
                     vBtn.Name = "btnMin"; ;
                     vBtn.Click += btnMin_Click;
                     m_WindowButtons[(int)buttonType] = vBtn;
@@ -291,7 +291,7 @@ namespace PriraRo.Web.Common
                 case WindowButtonType.Close:
                     vBtn.FlatAppearance.MouseOverBackColor = Color.Red;
                     vBtn.BackColor = Color.Red;
-                    vBtn.Image = BoxResource._24;
+                    vBtn.Image = BoxResource.CloseHover;
                     vBtn.Name = "btnClose";
                     vBtn.Click += btnClose_Click;
                     m_WindowButtons[(int)buttonType] = vBtn;
@@ -364,7 +364,7 @@ namespace PriraRo.Web.Common
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 FormStyleAPI.ReleaseCapture();
-                FormStyleAPI.SendMessage(this.Handle, 161, 2, 0);
+                FormStyleAPI.SendMessage(this.Handle, FormStyleAPI.WM_NCLBUTTONDOWN, FormStyleAPI.HTCAPTION, 0);
             }
         }
 

@@ -303,7 +303,7 @@ namespace PriraRo.Web.UI
                 // Two-decimal format, so a balance of 12.5 shows as "12.50".
                 labelYE.Text = GlobalData.CurrentUser.balance.ToString("0.00");
                 labelYE.Visible = true;
-                btnLogin.Image = BoxResource._13_gray;
+                btnLogin.Image = BoxResource.UserLoggedIn;
                 // The logged-in URL adds name and takes ac from CurrentUser.UserAgent instead of
                 // the locally stored agent code.
                 home.Navigate(GlobalData.HomeUrl + string.Format("?name={0}&bn={1}&ac={2}", GlobalData.CurrentUser.UserName, GlobalData.BoxName, GlobalData.CurrentUser.UserAgent));
@@ -367,7 +367,7 @@ namespace PriraRo.Web.UI
                 toolTip.SetToolTip(btnLogin, "请点击【登录】");
                 labelYECaption.Visible = false;
                 labelYE.Visible = false;
-                btnLogin.Image = BoxResource._12_gray;
+                btnLogin.Image = BoxResource.UserLoggedOut;
                 // Stops the OnLoad-style auto-login from firing again for this session.
                 GlobalData.IsAllowAutoLogin = false;
                 //清空游戏小助手列表
