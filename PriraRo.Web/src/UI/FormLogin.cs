@@ -142,8 +142,8 @@ namespace PriraRo.Web.UI
 					}
 				}
 			}
-			catch (Exception value) {
-				LogUtil.WriteErrLog(value.Message, value.StackTrace);
+			catch (Exception ex) {
+				LogUtil.WriteErrLog(ex.Message, ex.StackTrace);
 			}
 		}
 
@@ -208,8 +208,8 @@ namespace PriraRo.Web.UI
 					ConnectToBoxService(GlobalData.localUser.ServerIP, GlobalData.localUser.ServerPort);
 				}
 			}
-			catch (Exception value) {
-				LogUtil.WriteErrLog(value.Message, value.StackTrace);
+			catch (Exception ex) {
+				LogUtil.WriteErrLog(ex.Message, ex.StackTrace);
 			}
 		}
 
@@ -228,7 +228,7 @@ namespace PriraRo.Web.UI
 					GlobalData.client.OnRecved -= GlobalData.OnRecved_Global;
 					GlobalData.client.OnRecved += GlobalData.OnRecved_Global;
 
-					Thread th20037 = new Thread(()=> {
+					Thread thConnect = new Thread(()=> {
 						if (GlobalData.boxConfig.IsXp2W) {
 							GlobalData.client.Connect();
 						}
@@ -236,7 +236,7 @@ namespace PriraRo.Web.UI
 							GlobalData.client.MyConnect();
 						}
 					});
-					th20037.Start();
+					thConnect.Start();
 
 					SetEnable(false);
 					StatusInfo(string.Format("正在连接服务器，已等待 {0} 秒...", 0));
@@ -249,7 +249,7 @@ namespace PriraRo.Web.UI
 						}
 
 						if (count > 50) break;
-						double value = SelveRel.Utils.Extensions.ToDouble(count) * 200 / 1000;
+						double value = count.ToDouble() * 200 / 1000;
 						StatusInfo(string.Format("正在连接服务器，已等待 {0} 秒...", value));
 						count++;
 						Thread.Sleep(200);
@@ -258,7 +258,7 @@ namespace PriraRo.Web.UI
 						tmpClient.Disconnect();
 					if (GlobalData.client.Connected) {
 						SetEnable(true);
-						StatusInfo(string.Format("已连接至服务器"));
+						StatusInfo("已连接至服务器");
 						if (GlobalData.localUser.IsAutoLogin && GlobalData.IsAllowAutoLogin) {
 							UserLogin();
 						}
@@ -291,7 +291,7 @@ namespace PriraRo.Web.UI
 					UserTools.DebugMessage("开始连接");
 					tmpClient = new BoxSocketClient(GlobalData.BoxName, ServerIP, ServerPort, new WelcomInfo("tmp盒子;" + GlobalData.BoxName, string.Empty));
 					tmpClient.OnRecved += TmpClient_OnRecved;
-					Thread th20037 = new Thread(() => {
+					Thread thConnect = new Thread(() => {
 						if (GlobalData.boxConfig.IsXp2W) {
 							tmpClient.Connect();
 						}
@@ -299,7 +299,7 @@ namespace PriraRo.Web.UI
 							tmpClient.MyConnect();
 						}
 					});
-					th20037.Start();
+					thConnect.Start();
 					SetEnable(false);
 					StatusInfo(string.Format("正在连接服务器，已等待 {0} 秒...", 0));
 
@@ -311,7 +311,7 @@ namespace PriraRo.Web.UI
 						}
 
 						if (count > 50) break;
-						double value = SelveRel.Utils.Extensions.ToDouble(count) * 200 / 1000;
+						double value = count.ToDouble() * 200 / 1000;
 						StatusInfo(string.Format("正在连接服务器，已等待 {0} 秒...", value));
 						count++;
 						Thread.Sleep(200);
@@ -469,8 +469,8 @@ namespace PriraRo.Web.UI
 					OnUiThread(() => this.WeChatQR.Image = GlobalData.wxImage);
 				}
 			}
-			catch (Exception value) {
-				LogUtil.WriteErrLog(value.Message, value.StackTrace);
+			catch (Exception ex) {
+				LogUtil.WriteErrLog(ex.Message, ex.StackTrace);
 			}
 		}
 
@@ -814,9 +814,9 @@ namespace PriraRo.Web.UI
 		{
 			BoxSocketClient client = sender as BoxSocketClient;
 			if (client == null) return;
-			if (SelveRel.Utils.Extensions.ToInt(client.Welcom.Source) > 300) {
+			if (client.Welcom.Source.ToInt() > 300) {
 				client.Welcom.Source = client.Welcom.UserName;
-				LogUtil.WriteDebugLog(string.Format("第【{0}】个 用时【{1}】毫秒", client.Welcom.UserName, DateUtils.TimeTicks - SelveRel.Utils.Extensions.ToLong(client.Welcom.Source)));
+				LogUtil.WriteDebugLog(string.Format("第【{0}】个 用时【{1}】毫秒", client.Welcom.UserName, DateUtils.TimeTicks - client.Welcom.Source.ToLong()));
 			}
 		}
 
