@@ -709,7 +709,6 @@ namespace PriraRo.Web.UI
             {
                 return lastItem;
             }
-            int i = 0;
             foreach (GameSetupInfo info in ais)
             {
                 lastItem = CreateGameButton(info);
@@ -718,7 +717,6 @@ namespace PriraRo.Web.UI
                 // twice; removing a handler that is not attached does nothing.
                 lastItem.MouseDown -= MyItem_MouseDown;
                 lastItem.MouseDown += MyItem_MouseDown;
-                i++;
             }
             return lastItem;
         }
@@ -1289,10 +1287,7 @@ namespace PriraRo.Web.UI
             switch (m.Msg)
             {
                 case COPYDATASTRUCT.WM_COPYDATA:
-                    COPYDATASTRUCT CDSFormOut = new COPYDATASTRUCT();
-                    // The instance exists only to supply the struct type for GetLParam.
-                    Type cs = CDSFormOut.GetType();
-                    CDSFormOut = (COPYDATASTRUCT)m.GetLParam(cs);
+                    COPYDATASTRUCT CDSFormOut = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
                     switch (CDSFormOut.dwData.ToInt32())
                     {
                         case (int)UpdateType.StartTime:
