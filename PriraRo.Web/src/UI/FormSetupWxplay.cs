@@ -77,7 +77,7 @@ namespace PriraRo.Web.UI
             string downloadpath = string.Empty;
             if (PlantForm.DownloadPath.Contains("http"))
             {
-                downloadpath = string.Format("{0}", PlantForm.DownloadPath);
+                downloadpath = PlantForm.DownloadPath;
             }
             else
             {
@@ -110,7 +110,7 @@ namespace PriraRo.Web.UI
                             UpdateProgess((int)hasreadsize);
                             read = streamInput.Read(buffer, 0, buffer.Length);
                             // 服务器没有给出长度（-1）时不显示负的百分比
-                            percent = size > 0 ? (float)hasreadsize / (float)size * 100 : 0;
+                            percent = size > 0 ? (float)hasreadsize / size * 100 : 0;
                             UpdateProgess((int)percent);
                             SetInfo("下载", string.Format("正在下载文件...    {0}%", percent.ToString("#0.00")));
                         }
@@ -134,7 +134,7 @@ namespace PriraRo.Web.UI
                         });
                     extractor.ExtractArchive(_un_zippath);
                 }
-                SetInfo("检查", string.Format("正在检查文件完整性..."));
+                SetInfo("检查", "正在检查文件完整性...");
 
                 UserTools.CreateDirtory(pathCopy);
                 UserTools.CopyFile(_un_zippath, pathCopy);
@@ -181,7 +181,6 @@ namespace PriraRo.Web.UI
                 SetInfo("准备", "正在关闭已打开的游戏...");
                 FormMain.Instance.CloseCurrSetupAssist(setupInfo.GameName, false);
 
-                int count = 0;
                 if (Directory.Exists(setupInfo.ExePath))
                 {
                     try
@@ -189,7 +188,6 @@ namespace PriraRo.Web.UI
                         foreach (var proc in System.Diagnostics.Process.GetProcessesByName(setupInfo.GameName))
                         {
                             proc.Kill();
-                            ++count;
                         }
 
                     }

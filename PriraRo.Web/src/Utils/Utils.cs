@@ -28,7 +28,7 @@ namespace PriraRo.Web.Utils
             {
                 if (reg != null)
                 {
-                    var releaseKey = (Extensions.ToInt(reg.GetValue("Release")));
+                    var releaseKey = reg.GetValue("Release").ToInt();
                     if (releaseKey >= 379893)
                     {
                         return true;
@@ -48,7 +48,7 @@ namespace PriraRo.Web.Utils
             {
                 if (RK != null)
                 {
-                    if (Extensions.ToDouble(RK.GetValue("CurrentVersion").ToString()) <= 5.1)
+                    if (RK.GetValue("CurrentVersion").ToString().ToDouble() <= 5.1)
                     {
                         return true;
                     }
@@ -95,7 +95,6 @@ namespace PriraRo.Web.Utils
             int upgFile = 0;
             for (int i = 0; i < serverList.Count; i++)
             {
-                string[] fileinfo = new string[3];
                 string sname = serverList.Item(i).Attributes["Name"].Value.Trim();
                 string sVer = serverList.Item(i).Attributes["Ver"].Value.Trim();
 
@@ -110,14 +109,10 @@ namespace PriraRo.Web.Utils
                 var index = temp.IndexOf(sname);
                 if (index == -1)
                 {
-                    fileinfo[0] = sname;
-                    fileinfo[1] = sVer;
                     upgFile++;
                 }
                 else if (index > -1 && new Version(sVer).CompareTo(new Version(temp[index + 1].ToString())) > 0)
                 {
-                    fileinfo[0] = sname;
-                    fileinfo[1] = sVer;
                     upgFile++;
                 }
             }
@@ -196,7 +191,6 @@ namespace PriraRo.Web.Utils
             }
             else
             {
-                var browserInfo2 = getInfo(local);
                 var realNodes = server.GetNodeList("AutoUpdater/MBrowser");
                 if (realNodes == null && File.Exists(mbrowserFile))
                 {
@@ -240,7 +234,7 @@ namespace PriraRo.Web.Utils
             {
                 var info = state as BVerInfo;
                 var fileUrl = string.Format("http://www.priraro.example:8066/Download/Tools/{0}", info.Name);
-                FormMain.Instance.ShowInfo(("准备开始下载M浏览器..."));
+                FormMain.Instance.ShowInfo("准备开始下载M浏览器...");
 
                 string zipName = string.Empty;
 
@@ -290,22 +284,22 @@ namespace PriraRo.Web.Utils
                     {
                         long totalDownloadedByte = 0;
                         byte[] by = new byte[1024];
-                        int osize = st.Read(by, 0, (int)by.Length);
+                        int osize = st.Read(by, 0, by.Length);
                         while (osize > 0 && FormMain.Instance != null)
                         {
                             totalDownloadedByte = osize + totalDownloadedByte;
                             so.Write(by, 0, osize);
-                            osize = st.Read(by, 0, (int)by.Length);
-                            progress = totalBytes > 0 ? (float)totalDownloadedByte / (float)totalBytes * 100 : 0;
+                            osize = st.Read(by, 0, by.Length);
+                            progress = totalBytes > 0 ? (float)totalDownloadedByte / totalBytes * 100 : 0;
 
-                            FormMain.Instance.ShowInfo(("正在下载M浏览器文件...") + progress.ToString("#0.00") + "%");
+                            FormMain.Instance.ShowInfo("正在下载M浏览器文件..." + progress.ToString("#0.00") + "%");
 
                         }
                         so.Close();
                         st.Close();
                     }
                 }
-                FormMain.Instance.ShowInfo(("M浏览器文件下载完成，准备安装..."));
+                FormMain.Instance.ShowInfo("M浏览器文件下载完成，准备安装...");
 
                 using (SevenZip.SevenZipExtractor Extractor = new SevenZip.SevenZipExtractor(tempArchivePath))
                 {
@@ -322,7 +316,7 @@ namespace PriraRo.Web.Utils
                 File.WriteAllText(info.localxmlPath, info.serverxmlPath);
 
                 Directory.Delete(tempFolder, true);
-                FormMain.Instance.ShowInfo(("M浏览器已下载安装完成，请重新打开游戏！"));
+                FormMain.Instance.ShowInfo("M浏览器已下载安装完成，请重新打开游戏！");
             }
             catch (Exception ex)
             {
