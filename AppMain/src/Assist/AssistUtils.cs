@@ -39,7 +39,7 @@ namespace AppMain.Assist
                 GameAssistName = assistCenter.assistUse.GameAssistName,
                 ConfigID = assistCenter.assistUse.ConfigID,
                 FunctionVer = assistCenter.assistUse.FunctionVer,
-                ConfigFile = Extensions.ToJson(assistCenter.MyConfig)
+                ConfigFile = assistCenter.MyConfig.ToJson()
             };
             LocalStoreUtils.WriteFile(assistUse.ConfigID, assistUse.ConfigFile);
             MainForm.Instance.BoxSend(10018, assistUse);
