@@ -202,8 +202,7 @@ namespace PriraRo.Web.Common
         private void AddResizeImage()
         {
             System.Windows.Forms.PictureBox pb = new PictureBox();
-            Image Img = BoxResource.ResizeGrip;
-            pb.Image = Img;
+            pb.Image = BoxResource.ResizeGrip;
             pb.Location = new Point(ClientRectangle.Width - 25, ClientRectangle.Height - 25);
             pb.Size = new System.Drawing.Size(25, 25);
             pb.TabStop = false;
